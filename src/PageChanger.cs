@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Base class that lays items out in pages of six and shows one page at a time.
+/// </summary>
+public class PageChanger : MonoBehaviour {
+
+    protected int CurrentPage;
+    protected int pageCount = 1;
+    public List<GameObject> AllItems = new List<GameObject>();
+
+    public GameObject theLocator;
+
+    // Start is called before the first frame update
+    void Start() {
+
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+
+    public void cmdButtonNext() {
+        CurrentPage++;
+        // pageCount is floor(count/6). With 12 items it is 2, so pages 0, 1 and 2 can be reached.
+        if (CurrentPage > pageCount) {
+            CurrentPage = pageCount;
+        }
+        displayPage();
+    }
+
+    public void ArrangeItems() {
+        // The division is done on ints before Floor. For 7 items, 7/6 gives 1.
+        pageCount = (int)Mathf.Floor(AllItems.Count / 6);
+        int w = 0;
+        int w2 = 0;
+        for (int w3 = 0; w3 < AllItems.Count; w3++) {
+            // Items go in a column of three, 220 units apart, then switch between two columns 720
+            // units apart. Item 3 lands at x+720, y.
+            AllItems[w3].transform.position = new Vector3(theLocator.transform.position.x + (w * 720), theLocator.transform.position.y - (220 * w2), 0);
+            w2++;
+            if (w2 == 3) {
+                w2 = 0;
+                if (w == 1)
+                    w = 0;
+                else
+                    w = 1;
+            }
+        }
+
+    }
+
+    public void cmdButtonPrevious() {
+        CurrentPage--;
+        if (CurrentPage < 0) {
+            CurrentPage = 0;
+        }
+        displayPage();
+    }
+    public void displayPage() {
+        // With fewer than six items, every item stays as it was and no paging happens.
+        if (AllItems.Count < 6)
+            return;
+
+        //Desable all
+        for (int w = 6; w < AllItems.Count + 6; w++) {
+            transform.GetChild(w).gameObject.SetActive(false);
+        }
+        Debug.Log("0000000000000000000");
+        for (int w2 = 6 + (CurrentPage * 6); w2 < 12 + (CurrentPage * 6); w2++) {
+            // The last page may hold fewer than six items, so indices past childCount are skipped.
+            if (w2 < this.transform.childCount)
+                transform.GetChild(w2).gameObject.SetActive(true);
+        }
+    }
+}
