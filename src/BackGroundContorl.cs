@@ -20,7 +20,7 @@ public class BackGroundContorl : MonoBehaviour
 		// "Mahar" starts the effect here and stops it on exit, so both name checks must match.
 		if (collision.gameObject.name == "Mahar")
 		{
-			collision.gameObject.GetComponentInParent<MainChara>().PlayEnviromentEffect_Init(this.WaterSlashEffect, 10, isFixerPosition: true);
+			collision.gameObject.GetComponentInParent<MainChara>().PlayEnviromentEffect_Init(this.WaterSlashEffect, 10, isPlayOnFeet: true);
 		}
 		if (collision.gameObject.tag == "Drop")
 		{
