@@ -43,7 +43,7 @@ public class CridetContoller : MonoBehaviour
 			{
 				TheMovingPanl.transform.position = new Vector3(TheMovingPanl.transform.position.x, TheMovingPanl.transform.position.y + 3, TheMovingPanl.transform.position.z);
 			}
-            else {
+            else if (ExitButtonApperCounter == -1) {
 				ExitButtonApperCounter = 300;
 			}
             if (LastAction == false)

@@ -90,6 +90,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : class => components.Where(c => !c.IsDead).OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() where T : class => components.Where(c => !c.IsDead).OfType<T>().ToArray();
         public T GetComponentInParent<T>() where T : class
         {
             for (Transform t = transform; t is not null; t = t.parent)
