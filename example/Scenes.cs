@@ -13,6 +13,7 @@ public static partial class Scenes
 {
     public static void Register()
     {
+        RegisterLevels();
         SceneManager.Register("MainMun", MainMun);
         SceneManager.Register("Story", Story);
         SceneManager.Register("Cridets", Cridets);

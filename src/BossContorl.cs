@@ -21,7 +21,7 @@ public class BossContorl : EnamyContorl
         
     }
 
-    protected virtual void BultHitMe(classBult theBult)
+    protected override void BultHitMe(classBult theBult)
     {
         base.BultHitMe(theBult);
 

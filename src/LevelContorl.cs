@@ -240,7 +240,7 @@ public class unSpownEnamy
 
 			// Every PERIOD_LENGTH steps, any player whose score rose by REQUIRED_SCORES since the
 			// last check gets one weapon selector.
-			if (AttackWeaponSelector)
+			if (AttackWeaponSelectorEnable)
 			{
 				PeriodCounter++;
 				if (PeriodCounter == PERIOD_LENGTH)

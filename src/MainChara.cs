@@ -728,6 +728,13 @@ public class MainChara : MonoBehaviour
 
     public void ChangePassiveWeopen(GameObject NewBultClass, GameObject FiringPart)
     {
+        if (NewBultClass == null)
+        {
+            PassiveFire = null;
+            PassiveFireingPart = FiringPart;
+            PassiveIsOn = false;
+            return;
+        }
         // Named prefabs become companions or effects rather than bullets: each one turns passive
         // fire off and returns before the classBult setup.
         if (NewBultClass.name == "Sidkick")
@@ -767,14 +774,6 @@ public class MainChara : MonoBehaviour
             PassiveIsOn = false;
             PassiveFire = null;
 
-            return;
-        }
-        else
-            if (NewBultClass == null)
-        {
-            PassiveFire = null;
-            PassiveFireingPart = FiringPart;
-            PassiveIsOn = false;
             return;
         }
 

@@ -46,7 +46,7 @@ public class TestLevelContorller : LevelContorl
                 // 55, say, spawns one.
                 if (collectedScore[i] - PastCollectedScore[i] >= REQUIRED_SCORES)
                 {
-                    Instantiate(AttackWeaponSelector);
+                    Instantiate(AttackWeopenSelector);
                 }
                 PastCollectedScore[i] = collectedScore[i];
                 collectedScore[i] = 0;

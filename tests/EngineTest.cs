@@ -32,3 +32,33 @@ public abstract class HostTest : EngineTest
     protected static bool Active(string path) => Find(path).activeInHierarchy;
     protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 }
+
+/// <summary>Levels through the host: the prefs a level reads are set before its scene loads.</summary>
+public abstract class LevelTest : HostTest
+{
+    protected void Level(string scene, params (string key, object value)[] prefs)
+    {
+        Start();
+        foreach (var (key, value) in prefs)
+        {
+            if (value is int i) PlayerPrefs.SetInt(key, i);
+            else PlayerPrefs.SetString(key, (string)value);
+        }
+        Run("scene " + scene);
+    }
+
+    /// <summary>Level1 with its help closed (Cancel, then Submit), so spawning is on.</summary>
+    protected void PlayLevel1(params (string key, object value)[] prefs)
+    {
+        Level("Level1", prefs);
+        Run("frames 1\npress Cancel\nframes 1\npress Submit\nframes 1");
+    }
+
+    protected static MainChara Player => Object.FindObjectOfType<MainChara>();
+    protected static LevelContorl LevelCtl => Object.FindObjectOfType<LevelContorl>();
+    protected static int Count(string name) => System.Linq.Enumerable.Count(Object.FindObjectsOfType<Transform>(), t => t.name == name);
+    protected static T[] All<T>() where T : Object => Object.FindObjectsOfType<T>();
+    protected static GameObject Spawn(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
+    protected static GameObject Res(string name) => (GameObject)Resources.Load(name);
+    protected static string Clip(AudioSource source) => source.clip == null ? null : source.clip.name;
+}
