@@ -7,7 +7,7 @@ public class BossContorl : EnamyContorl
 
     protected bool BossDead;
     // Start is called before the first frame update
-    void Start()
+    protected void Start()
     {
         // Read before base.Start so the starting health becomes the 100% reference for the
         // low-life check.
