@@ -232,7 +232,7 @@ public static partial class Scenes
         m.LifeBar = Img("LifeBar", hud);
         for (int i = 0; i < 9; i++) Img("Life" + i, m.LifeBar.gameObject);
         m.PowerBar = Img("PowerBar", hud);
-        for (int i = 0; i < 6; i++) Img("Power" + i, m.PowerBar.gameObject);
+        for (int i = 0; i < 6; i++) Img("Power" + i, m.PowerBar.gameObject).color = new Color(1, 1, 1, 0);
         var clocks = new GameObject[3];
         for (int id = 0; id < 3; id++)
         {
