@@ -85,6 +85,7 @@ public static partial class Scenes
         Mover<StrightMove>(mini, 6);
         mini.GetComponent<Animator>().On("Die", 20, "AfterAnimationDie");
         mini.GetComponent<EnamyContorl>().KillScore = 100;
+        mini.GetComponent<EnamyContorl>().DieOnHit = false;
         var egg = Enemy<BossEggs>("BossEgg", 3, 3);
         Mover<StrightMove>(egg, 8);
         egg.GetComponent<BossEggs>().PossibleSponEnamy = new[] { green, blue, mini };
@@ -93,6 +94,7 @@ public static partial class Scenes
         gearBoss.transform.position = new Vector3(38, 0, 0);
         var boss = gearBoss.GetComponent<GearBossController>();
         boss.lifeSpan = 0;
+        boss.DieOnHit = false;
         boss.KillScore = 500;
         Obj("BossBody", gearBoss);
         Body(Obj("Armed", gearBoss), 4, 12, false).transform.localPosition = new Vector3(-6, 0, 0);

@@ -14,6 +14,7 @@ public static partial class Scenes
     public static void Register()
     {
         RegisterLevels();
+        RegisterLevels23();
         SceneManager.Register("MainMun", MainMun);
         SceneManager.Register("Story", Story);
         SceneManager.Register("Cridets", Cridets);
