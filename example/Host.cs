@@ -94,7 +94,7 @@ public static class Host
     static void Set(GameObject target, string value)
     {
         if (target.GetComponent<Slider>() is Slider s) s.value = Number(value);
-        else if (target.GetComponent<Toggle>() is Toggle t) t.isOn = value == "on";
+        else if (target.GetComponent<Toggle>() is Toggle t) { if (t.interactable) t.isOn = value == "on"; else Say(target.name + " is locked"); }
         else Say("Nothing to set on " + target.name);
     }
 

@@ -15,6 +15,7 @@ public static partial class Scenes
     {
         RegisterLevels();
         RegisterLevels23();
+        RegisterUpgrade();
         SceneManager.Register("MainMun", MainMun);
         SceneManager.Register("Story", Story);
         SceneManager.Register("Cridets", Cridets);

@@ -450,7 +450,7 @@ public class UpgraeUI_Contorler : MonoBehaviour
 
 
                     tempoo.transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = OwnDropsPanlScript.DropPictures[i].GetComponent<SpriteRenderer>().sprite;
-                    tempoo.transform.GetChild(2).GetComponent<TMP_Text>().text = OwnDropsPanlScript.DropPictures[i].GetComponent<aDrop>().count.ToString();
+                    tempoo.transform.GetChild(2).GetComponent<TMP_Text>().text = OwnDropsPanlScript.AllItems[i].GetComponent<aDrop>().count.ToString();
                     // Slots sit 353 units apart starting at x 123, so four slots land at 123, 476,
                     // 829 and 1182.
                     tempoo.transform.localPosition = new Vector3(123 + (SelecCountOnplqyer * 353), -72, 0);
