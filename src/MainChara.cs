@@ -601,7 +601,7 @@ public class MainChara : MonoBehaviour
         {
             SecondryFireCoolDown = SecondryFireCoolDownLimt;
             if (MagazinControl(1) == false) {
-                ChangeSecondryWeopen(null, null, -1);
+                ChangeSecondryWeopen(null, SecondryWeopnPart, -1);
                 return;
             }
             GameObject SFiredBult = Instantiate(SecondryFire, SecondryWeopnPart.transform.position,
@@ -621,7 +621,7 @@ public class MainChara : MonoBehaviour
 
                 if ( MagazinControl(2,false) == false)
                 {
-                    ChangePassiveWeopen(null, null);
+                    ChangePassiveWeopen(null, PassiveFireingPart);
                     return;
                 }
             

@@ -7,14 +7,6 @@ public class EnemyTests : LevelTest
 {
     GameObject Gear(int index, float x, float y) => Spawn(LevelCtl.EnamySpritsList[index], x, y);
 
-    GameObject Shot(string bullet, float x, float y)
-    {
-        var b = Spawn(Res(bullet), x, y);
-        b.GetComponent<classBult>().GunnerRef = Player.gameObject;
-        b.GetComponent<BultMove>().travalSpeed = 0;
-        return b;
-    }
-
     [Fact]
     public void PlayerBulletsDamageAndAKillScoresForTheOwnerWithExplosionDropAndSound()
     {

@@ -60,5 +60,15 @@ public abstract class LevelTest : HostTest
     protected static T[] All<T>() where T : Object => Object.FindObjectsOfType<T>();
     protected static GameObject Spawn(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
     protected static GameObject Res(string name) => (GameObject)Resources.Load(name);
+    /// <summary>The player's bullet, standing still where it is put.</summary>
+    protected static GameObject Shot(string bullet, float x, float y, int damage = 0)
+    {
+        var b = Spawn(Res(bullet), x, y);
+        b.GetComponent<classBult>().GunnerRef = Player.gameObject;
+        if (damage > 0) b.GetComponent<classBult>().DamageDoing = damage;
+        b.GetComponent<BultMove>().travalSpeed = 0;
+        return b;
+    }
+
     protected static string Clip(AudioSource source) => source.clip == null ? null : source.clip.name;
 }

@@ -7,15 +7,6 @@ public class Level23Tests : LevelTest
 {
     GameObject Enemy(int index, float x, float y) => Spawn(LevelCtl.EnamySpritsList[index], x, y);
 
-    GameObject Shot(float x, float y, int damage = 1)
-    {
-        var b = Spawn(Res("BasicBult"), x, y);
-        b.GetComponent<classBult>().GunnerRef = Player.gameObject;
-        b.GetComponent<classBult>().DamageDoing = damage;
-        b.GetComponent<BultMove>().travalSpeed = 0;
-        return b;
-    }
-
     [Theory]
     [InlineData("Level2", "BlueFalcon(Clone)", 50, 4)]
     [InlineData("Level3", "BasicShip(Clone)", 350, 5)]
@@ -41,14 +32,14 @@ public class Level23Tests : LevelTest
         var blue = Enemy(0, 30, -10);
         Run("frames 1");
         Assert.True(purple.GetComponent<Animator>().GetBool("Purpule"));
-        Shot(22, 10);
-        Shot(22, -10);
+        Shot("BasicBult", 22, 10);
+        Shot("BasicBult", 22, -10);
         Run("frames 2");
         Assert.True(purple.GetComponent<Avoider>().inAvoiding);
         Assert.Equal(4, purple.GetComponent<EnamyContorl>().HelthPoints);
         Assert.Equal(4, blue.GetComponent<EnamyContorl>().HelthPoints);
         Assert.Equal(10 - 0.5f, purple.transform.position.y, 2);
-        Shot(blue.transform.position.x, -10);
+        Shot("BasicBult", blue.transform.position.x, -10);
         Run("frames 1");
         Assert.Equal(3, blue.GetComponent<EnamyContorl>().HelthPoints);
     }
@@ -132,12 +123,12 @@ public class Level23Tests : LevelTest
         ship.GetComponent<StrightMove>().travalSpeed = 0;
         Assert.True(ship.GetComponent<Animator>().GetBool("Worning"));
         Run("frames 3");
-        Shot(30, 10);
+        Shot("BasicBult", 30, 10);
         Run("frames 2");
         Assert.Equal(5, ship.GetComponent<EnamyContorl>().HelthPoints);
         Run("frames 60");
         Assert.False(ship.GetComponent<Animator>().GetBool("Worning"));
-        Shot(30, 10);
+        Shot("BasicBult", 30, 10);
         Run("frames 2");
         Assert.Equal(4, ship.GetComponent<EnamyContorl>().HelthPoints);
     }
@@ -312,7 +303,7 @@ public class Level23Tests : LevelTest
     {
         var boss = ShipBoss();
         boss.HelthPoints = 60;
-        Shot(29.5f, 4, 2);
+        Shot("BasicBult", 29.5f, 4, 2);
         Run("frames 1");
         Assert.Equal(54, boss.HelthPoints);
         Assert.True(boss.GetComponent<Animator>().IsTriggerSet("BrainHit"));
@@ -325,7 +316,7 @@ public class Level23Tests : LevelTest
     {
         var ball = Ball();
         ball.HelthPoints = 21;
-        Shot(33, 0, 2);
+        Shot("BasicBult", 33, 0, 2);
         Run("frames 1");
         Assert.True(ball.GetComponent<Animator>().IsTriggerSet("LowLife"));
     }

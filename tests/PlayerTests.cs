@@ -121,6 +121,9 @@ public class PlayerTests : LevelTest
         Run("press ScondrayFire\nframes 51\npress ScondrayFire\nframes 1");
         Assert.Equal(1, Count("Backwoard(Clone)"));
         Assert.Null(Player.SecondryFire);
+        Player.ChangeSecondryWeopen(Res("Backwoard"), Player.SecondryWeopnPart, 1);
+        Run("frames 50\npress ScondrayFire\nframes 1");
+        Assert.Equal(Player.SecondryWeopnPart.transform.position, All<BasicFire>().Single().transform.position);
 
         Player.ChangePassiveWeopen(Res("Backwoard"), Player.PassiveFireingPart);
         Player.Magazines[2] = 1;
@@ -128,6 +131,8 @@ public class PlayerTests : LevelTest
         Assert.Equal(0, Player.Magazines[2]);
         Run("frames 40");
         Assert.Null(Player.PassiveFire);
+        Player.ChangePassiveWeopen(Res("Backwoard"), Player.PassiveFireingPart);
+        Run("frames 40");
         Assert.Equal(0, Engine.ErrorCount);
     }
 
@@ -240,7 +245,8 @@ public class PlayerTests : LevelTest
         Assert.Equal(new Color(0, 1, 1, 1).ToString(), players[1].Robo.transform.GetChild(3).GetComponent<SpriteRenderer>().color.ToString());
         Assert.Equal(1350f, players[1].txtHealthPoint.transform.localPosition.x - players[0].txtHealthPoint.transform.localPosition.x);
         Run("frames 1");
-        Assert.Null(players[1].transform.Find4());
+        Assert.Equal("PlayerOneMark", players[0].transform.GetChild(4).name);
+        Assert.NotEqual("PlayerOneMark", players[1].transform.GetChild(4).name);
         Run("axis Horizontal1 1\npress MainFire1\nframes 5");
         Assert.Equal(-40f, players[0].transform.position.x, 2);
         Assert.True(players[1].transform.position.x > -40f);
@@ -261,10 +267,4 @@ public class PlayerTests : LevelTest
         Run("frames 1");
         Assert.True(players[1].lblGameOver.gameObject.activeSelf);
     }
-}
-
-static class TransformExtensions
-{
-    /// <summary>The child the second player loses: child 4 of the prefab is gone, so child 4 is now the next one.</summary>
-    public static Transform Find4(this Transform t) => t.GetChild(4).name == "PlayerOneMark" ? t.GetChild(4) : null;
 }

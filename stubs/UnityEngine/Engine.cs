@@ -218,7 +218,7 @@ namespace UnityEngine
             for (Type t = src.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
                     Type ft = f.FieldType;
                     object v = f.GetValue(src);
                     if (typeof(Object).IsAssignableFrom(ft) || ft.IsValueType || ft == typeof(string))
