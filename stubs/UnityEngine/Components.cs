@@ -109,12 +109,12 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center, size;
+        public Vector3 size;
     }
 
     public class Renderer : Component
     {
-        public virtual Bounds bounds => new Bounds { center = transform.position };
+        public virtual Bounds bounds => new Bounds();
     }
 
     public class SpriteRenderer : Renderer
@@ -129,7 +129,7 @@ namespace UnityEngine
             {
                 Vector3 s = transform.lossyScale;
                 Vector2 w = sprite != null ? sprite.size : size;
-                return new Bounds { center = transform.position, size = new Vector3(Math.Abs(w.x * s.x), Math.Abs(w.y * s.y), 0) };
+                return new Bounds { size = new Vector3(Math.Abs(w.x * s.x), Math.Abs(w.y * s.y), 0) };
             }
         }
     }

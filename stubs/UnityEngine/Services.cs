@@ -64,10 +64,9 @@ namespace UnityEngine
     {
         /// <summary>Set once Quit is called; the host ends its run.</summary>
         public static bool QuitRequested { get; private set; }
-        /// <summary>The last address asked for (nothing is fetched).</summary>
-        public static string LastURL { get; private set; }
-        internal static void Reset() { QuitRequested = false; LastURL = null; }
-        public static void OpenURL(string url) { LastURL = url; Engine.Out.WriteLine("Open URL: " + url); }
+        internal static void Reset() => QuitRequested = false;
+        /// <summary>Prints the address; nothing is fetched.</summary>
+        public static void OpenURL(string url) => Engine.Out.WriteLine("Open URL: " + url);
         public static void Quit() { QuitRequested = true; Engine.Out.WriteLine("Quit"); }
     }
 
@@ -148,7 +147,6 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>Host: a scene is built by this code when loaded.</summary>
         public static void Register(string name, Action build) => scenes[name] = build;
-        public static bool Has(string name) => scenes.ContainsKey(name);
 
         public static Scene GetActiveScene() => new Scene { name = active };
 
