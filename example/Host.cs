@@ -39,7 +39,7 @@ public static class Host
                 case "click": Click(Find(w[1]), w[2], w.Length > 3 ? w[3] : null); break;
                 case "set": Set(Find(w[1]), w[2]); break;
                 case "show": Show(w.Length > 1 ? Find(w[1]) : null); break;
-                case "objects": Objects(); break;
+                case "objects": Objects(w.Length > 1 ? Find(w[1]).transform : null); break;
                 case "prefs": foreach (var p in PlayerPrefs.All) Say($"{p.Key} = {p.Value}"); break;
                 case "seed": UnityEngine.Random.InitState(int.Parse(w[1])); break;
                 default: Say("Unknown command: " + w[0]); break;
@@ -118,9 +118,10 @@ public static class Host
 
     static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
 
-    static void Objects()
+    /// <summary>Live root objects, or the object's children, with their positions.</summary>
+    static void Objects(Transform under)
     {
-        foreach (GameObject g in Roots().Where(g => g.activeSelf))
+        foreach (GameObject g in (under == null ? Roots() : Enumerable.Range(0, under.childCount).Select(i => under.GetChild(i).gameObject)).Where(g => g.activeSelf))
             Say($"{g.name} {g.transform.position}");
     }
 }

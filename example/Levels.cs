@@ -112,7 +112,7 @@ public static partial class Scenes
             .On("Die", 30, "AfterAnimationDie");
     }
 
-    /// <summary>A level: camera, controller with its lists, the background; Level1 and TestLevel get the help.</summary>
+    /// <summary>A level: camera, controller with its lists, the background; Level1 gets the help.</summary>
     static T Level<T>(GameObject[] enemies, GameObject boss) where T : LevelContorl
     {
         MainCamera(30);
@@ -129,7 +129,8 @@ public static partial class Scenes
         c.BossBGM = Clip("BossMusic");
 
         var ground = Obj("BackGround").AddComponent<BackGroundMover>();
-        for (int i = 0; i < 3; i++)
+        // A piece wraps over about 187 units (edge 53.3, margin 20, width 40): 5 pieces leave no hole.
+        for (int i = 0; i < 5; i++)
         {
             var piece = Body(Obj("Ground" + i, ground.gameObject), 40, 6, false);
             piece.tag = "Ground";

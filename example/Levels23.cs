@@ -7,7 +7,7 @@ public static partial class Scenes
 {
     static GameObject[] falconsList, shipsList;
     static GameObject lasirBall, shipBoss;
-    static GameObject waterSlash, waterSplash, waterDrop;
+    static GameObject waterSlash, waterSplash;
 
     static void RegisterLevels23()
     {
@@ -38,10 +38,10 @@ public static partial class Scenes
     {
         waterSlash = Effect("WaterSlash");
         waterSplash = Effect("WaterSplash");
-        waterDrop = Effect("WaterDrop");
 
         var purple = Falcon("Purpule");
-        Mover<Avoider>(purple, 0).MySenseor = Body(Obj("TheSenser", purple), 16, 16, false).GetComponent<Collider2D>();
+        Mover<Avoider>(purple, 0);
+        Body(Obj("TheSenser", purple), 16, 16, false);
         purple.transform.GetChild(0).localPosition = new Vector3(-8, 0, 0);
         falconsList = new[] { Falcon("Blue"), Falcon("Red"), purple, Falcon("Green"), BombCarrier(), gears[3], gears[1] };
 
@@ -110,22 +110,19 @@ public static partial class Scenes
         carrier.theBoomCarriorRef.transform.GetChild(0).GetComponent<theBoomScript>().MotherShip = carrier;
         carrier.NewBoomPrefab = Bomb(null);
         carrier.ObjectsToDie = new[] { carrier.theBoomCarriorRef };
-        carrier.BoomSenser = Sensor("BoomSensor", g, new Vector3(0, -22, 0), new Vector2(6, 36));
-        carrier.AttackSenser = Sensor("FrontHit", g, new Vector3(-10, 0, 0), new Vector2(6, 6));
-        carrier.theGear = Body(Obj("Gear", g), 3, 3, false);
-        carrier.theGear.transform.localPosition = new Vector3(0, 3, 0);
+        Sensor("BoomSensor", g, new Vector3(0, -22, 0), new Vector2(6, 36));
+        Sensor("FrontHit", g, new Vector3(-10, 0, 0), new Vector2(6, 6));
+        Body(Obj("Gear", g), 3, 3, false).transform.localPosition = new Vector3(0, 3, 0);
         return g;
     }
 
-    static CapsuleCollider2D Sensor(string name, GameObject carrier, Vector3 at, Vector2 size)
+    static void Sensor(string name, GameObject carrier, Vector3 at, Vector2 size)
     {
         var s = Obj(name, carrier);
         s.transform.localPosition = at;
-        var c = s.AddComponent<CapsuleCollider2D>();
-        c.size = size;
+        s.AddComponent<CapsuleCollider2D>().size = size;
         s.AddComponent<Rigidbody2D>().gravityScale = 0;
         s.AddComponent<PlayerEnterDetect>().MotherShip = carrier;
-        return c;
     }
 
     /// <summary>The water along the bottom of Level2.</summary>
@@ -134,7 +131,6 @@ public static partial class Scenes
         var water = Body(Obj("Water"), 120, 8, false);
         water.transform.position = new Vector3(0, -26, 0);
         var w = water.AddComponent<BackGroundContorl>();
-        w.WaterDropEffect = waterDrop;
         w.WaterSlashEffect = waterSlash;
         w.WaterSplashEffect = waterSplash;
         return level;
@@ -200,7 +196,6 @@ public static partial class Scenes
         boss.myMouth2 = Obj("SecondMouth", shipBoss).AddComponent<AudioSource>();
         boss.BrainTakingDamage = Clip("BrainHit");
         boss.RocketLunch = Clip("RocketLaunch");
-        boss.BiogunFiring = Clip("BiogunFire");
         shipBoss.GetComponent<Animator>().On("Die", 30, "AfterAnimationDie");
     }
 }

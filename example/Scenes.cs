@@ -89,7 +89,6 @@ public static partial class Scenes
         levels.cmdLevel3 = Obj("cmdLevel3", levels.gameObject);
         levels.gameObject.AddComponent<Animator>().On("Close", 10, "pnlSelectionHid");
         ui.pnlLevelSelection = levels.gameObject;
-        ui.pnlMainButtons = Obj("pnlMainButtons", ui.gameObject);
     }
 
     /// <summary>A mixer slider in decibels, -80..0, wired to the settings method.</summary>

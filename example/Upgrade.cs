@@ -80,7 +80,6 @@ public static partial class Scenes
         var drops = Paged<OwnDropsPanlContorl>("pnlHaveItems", canvas);
         drops.DropPictures = Scenes.drops;
         drops.oneItemDetiles = ownItem;
-        drops.theButtonTitle = drops.transform.GetChild(3).gameObject.AddComponent<TMP_Text>();
         var weapons = Paged<WeopenInventory>("pnlCreatedWeapons", canvas);
 
         var ui = canvas.AddComponent<UpgraeUI_Contorler>();
@@ -107,7 +106,6 @@ public static partial class Scenes
         ui.txtBaseLevel = Text("txtBaseLevel", canvas);
         ui.txtBrainLevel = Text("txtBrainLevel", canvas);
         ui.txtEnginLevel = Text("txtEnginLevel", canvas);
-        ui.txtShellLevel = Text("txtShellLevel", canvas);
         ui.txtBaseSpeed = Text("txtBaseSpeed", canvas);
         ui.txtEngineSpeed = Text("txtEngineSpeed", canvas);
         ui.txtAvilableAP = Text("txtAvilableAP", canvas, "0");

@@ -751,8 +751,7 @@ public class MainChara : MonoBehaviour
             if (NewBultClass.name == "Tounge")
         {
             PassiveIsOn = false;
-            PassiveFire = null;
-            var theSideKick = Instantiate(NewBultClass);
+            var theSideKick = PassiveFire = Instantiate(NewBultClass);
             theSideKick.GetComponent<ToungeContorler>().Owner = this.gameObject;
             return;
         }
@@ -760,8 +759,7 @@ public class MainChara : MonoBehaviour
             if (NewBultClass.name == "FrontShild")
         {
             PassiveIsOn = false;
-            PassiveFire = null;
-            var theSideKick = Instantiate(NewBultClass);
+            var theSideKick = PassiveFire = Instantiate(NewBultClass);
             theSideKick.GetComponent<FrontShild>().OwnerHugeGun = theHugeGun.transform;
             return;
         }
@@ -898,7 +896,7 @@ public class MainChara : MonoBehaviour
 
         if ( PassiveFire != null )
         {
-            if (PassiveFire.name == "Tounge" || PassiveFire.name == "FrontShild")
+            if (PassiveFire.name == "Tounge(Clone)" || PassiveFire.name == "FrontShild(Clone)")
             {
                 Destroy(PassiveFire.gameObject);
                 

@@ -123,6 +123,7 @@ public class TheShipBoss : BossContorl
             LunchingMissle.GetComponent<aBehaviour>().travalSpeed = 0;
             LunchingMissle.GetComponent<FallowObject>().LookAtTarget = true;
             LunchingMissle.GetComponent<FallowObject>().MoveToTarget = true;
+            LunchingMissle.GetComponent<FallowObject>().travalSpeed = newRocketRef.GetComponent<FallowObject>().travalSpeed;
         }else{
             RocketLunched = false;
         }

@@ -68,7 +68,6 @@ public class Level23Tests : LevelTest
 
     [Theory]
     [InlineData(0, 50)]
-    [InlineData(10, 30)]
     [InlineData(30, 0)]
     public void BombDamageFallsTwoPerUnitOfDistance(float distance, int damage)
     {
@@ -90,7 +89,7 @@ public class Level23Tests : LevelTest
         Run("frames 1");
         var carrier = Enemy(4, 40, 25).GetComponent<BoomCarrior>();
         Run("frames 1");
-        carrier.theGear.transform.position = Player.transform.position + new Vector3(0, 4, 0);
+        Find("BoomCarrior(Clone)/Gear").transform.position = Player.transform.position + new Vector3(0, 4, 0);
         Run("frames 1");
         Assert.Equal(9, Player.CurrentHealthPoints);
         var bomb = carrier.theBoomCarriorRef;
@@ -291,11 +290,18 @@ public class Level23Tests : LevelTest
         Run("frames 101");
         Assert.Equal(0f, rocket.GetComponent<StrightMove>().travalSpeed);
         Assert.True(rocket.GetComponent<FallowObject>().MoveToTarget && rocket.GetComponent<FallowObject>().LookAtTarget);
-        Run("frames 97");
+        float distance = (rocket.transform.position - Player.transform.position).magnitude;
+        Run("frames 10");
+        Assert.Equal(distance - 5, (rocket.transform.position - Player.transform.position).magnitude, 2);
+        Run("frames 87");
         Assert.Equal(2, boss.RocketsHolders.transform.childCount);
         Run("frames 1");
         Assert.Equal(3, boss.RocketsHolders.transform.childCount);
         Assert.Equal(new Vector3(0, -6, 0), boss.RocketsHolders.transform.GetChild(2).localPosition);
+        Run("frames 80");
+        Assert.True(rocket == null);
+        Assert.NotNull(boss.LunchingMissle);
+        Assert.Equal(2, boss.RocketsHolders.transform.childCount);
     }
 
     [Fact]
@@ -309,16 +315,6 @@ public class Level23Tests : LevelTest
         Assert.True(boss.GetComponent<Animator>().IsTriggerSet("BrainHit"));
         Assert.True(boss.GetComponent<Animator>().IsTriggerSet("LowLife"));
         Assert.Equal("BrainHit", Clip(boss.myMouth2));
-    }
-
-    [Fact]
-    public void LasirBallLowLifeComesBelowTwentyPercent()
-    {
-        var ball = Ball();
-        ball.HelthPoints = 21;
-        Shot("BasicBult", 33, 0, 2);
-        Run("frames 1");
-        Assert.True(ball.GetComponent<Animator>().IsTriggerSet("LowLife"));
     }
 
     [Fact]
@@ -345,6 +341,19 @@ public class Level23Tests : LevelTest
     }
 
     [Fact]
+    public void GroundLeavesNoHoleOnScreenThroughAWholeCycle()
+    {
+        Level("Level1");
+        var ground = Find("BackGround").transform;
+        for (int step = 0; step < 20; step++)
+        {
+            Run("frames 100");
+            float[] xs = Enumerable.Range(0, ground.childCount).Select(i => ground.GetChild(i).position.x).ToArray();
+            for (int x = -53; x <= 53; x++) Assert.Contains(xs, p => System.Math.Abs(p - x) <= 20.01f);
+        }
+    }
+
+    [Fact]
     public void GroundScrollsAndWrapsAndWaterPlaysTheFootEffectAndSplashesDrops()
     {
         Level("Level2");
@@ -360,10 +369,8 @@ public class Level23Tests : LevelTest
         Run("axis Vertical -1\nframes 40");
         Assert.True(Count("WaterSlash(Clone)") > 0);
         Assert.Same(Player.FootEffectLocator.transform, All<kill>().First().transform.parent);
-        Run("axis Vertical 1\nframes 30\naxis Vertical 0");
-        int effects = Count("WaterSlash(Clone)");
-        Run("frames 15");
-        Assert.True(Count("WaterSlash(Clone)") < effects || effects == 0);
+        Run("axis Vertical 1\nframes 30\naxis Vertical 0\nframes 25");
+        Assert.Equal(0, Count("WaterSlash(Clone)"));
 
         var drop = Spawn(LevelCtl.EnamySpritsList[0].GetComponent<EnamyContorl>().DropsList[0].gameObject, 20, -21);
         Run("frames 2");

@@ -28,8 +28,7 @@ public class MenuTests : HostTest
     [Fact]
     public void StoryStartWithProgressOpensTheUnlockedLevels()
     {
-        PlayerPrefs.SetInt("LevelCompleted", 1);
-        Host.Start(null, "MainMun");
+        Start();
         PlayerPrefs.SetInt("LevelCompleted", 1);
         Run("click UI cmdStoryModeStart\nframes 1");
         Assert.True(Active("UI/pnlLevelSelection"));

@@ -17,10 +17,15 @@ public class PartsTests : EngineTest
         weapon.BultType = bullet.GetComponent<classBult>();
         Engine.Frame(); // Start takes the cool-down
 
-        for (int i = 0; i < 7; i++) weapon.FireWeapon(new Vector2(1, 2), Quaternion.identity);
+        int[] counts = new int[7];
+        for (int i = 0; i < 7; i++)
+        {
+            weapon.FireWeapon(new Vector2(1, 2), Quaternion.identity);
+            counts[i] = Object.FindObjectsOfType<classBult>().Length;
+        }
 
+        Assert.Equal(new[] { 0, 0, 1, 1, 1, 2, 2 }, counts);
         var fired = Object.FindObjectsOfType<classBult>();
-        Assert.Equal(2, fired.Length);
         Assert.Equal("Bult(Clone)", fired[0].name);
         Assert.Equal(new Vector3(1, 2, 0), fired[0].transform.position);
     }

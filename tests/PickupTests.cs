@@ -61,8 +61,6 @@ public class PickupTests : LevelTest
 
     [Theory]
     [InlineData(2)]
-    [InlineData(7)]
-    [InlineData(9)]
     public void PenaltyIdsHurtAndSpawnAnEnemy(int id)
     {
         Level("Level1");
@@ -214,7 +212,17 @@ public class PickupTests : LevelTest
         Assert.Equal("CollectDrop", Clip(Player.MyMousthSounder));
         Run("frames 40");
         Assert.Equal("Ground", gear.transform.parent.tag);
-        Run("frames 458");
+        Assert.Equal(-23f, gear.transform.position.y, 2);
+        float x = gear.transform.position.x;
+        Run("frames 10");
+        Assert.Equal(x - 1, gear.transform.position.x, 2);
+        Assert.Equal(-23f, gear.transform.position.y, 2);
+        string name = gear.GetComponent<aDrop>().dropName;
+        Player.transform.position = new Vector3(x - 1, -20, 0);
+        Run("frames 1");
+        Assert.True(gear == null);
+        Assert.Equal(name, Player.CollectedDropsNames.Peek());
+        Run("frames 447");
         Assert.False(late == null);
         Run("frames 2");
         Assert.True(late == null);

@@ -132,7 +132,10 @@ public class PlayerTests : LevelTest
         Run("frames 40");
         Assert.Null(Player.PassiveFire);
         Player.ChangePassiveWeopen(Res("Backwoard"), Player.PassiveFireingPart);
+        Player.Magazines[2] = 1;
+        var shots = All<classBult>().ToList();
         Run("frames 40");
+        Assert.Single(All<classBult>(), b => b.name == "Backwoard(Clone)" && !shots.Contains(b));
         Assert.Equal(0, Engine.ErrorCount);
     }
 
@@ -194,6 +197,20 @@ public class PlayerTests : LevelTest
         Run("press Submit\nframes 6");
         Assert.Contains("Loading scene: Level1", Output.ToString());
         Assert.True(Player.Alive);
+    }
+
+    [Theory]
+    [InlineData("Tounge")]
+    [InlineData("FrontShild")]
+    public void TheTongueAndFrontShieldStartCleanAndGoWithThePilot(string passive)
+    {
+        Level("Level1", ("GameMode", "Story"), ("PassaiveWeaopn", passive));
+        Run("frames 1");
+        Assert.Equal(0, Engine.ErrorCount);
+        Assert.Equal(1, Count(passive + "(Clone)"));
+        Player.TakeHit(10);
+        Run("frames 1");
+        Assert.Equal(0, Count(passive + "(Clone)"));
     }
 
     [Fact]

@@ -53,7 +53,8 @@ public class StoryTests : HostTest
         Run("frames 12");
         var icon = Find("Cridets/BioGearIcon").GetComponent<Animator>();
         Assert.True(icon.IsTriggerSet("CornerMove"));
-        Assert.Equal(6f, Find("Cridets/TheMovingPanl").transform.position.y);
+        Run("objects Cridets");
+        Assert.Contains("TheMovingPanl (0.00, 6.00, 0.00)", Output.ToString());
 
         Run("frames 2606");
         Assert.False(icon.IsTriggerSet("CenterMove"));

@@ -66,14 +66,16 @@ namespace UnityEngine
             foreach (AsyncOperation op in loads.ToList()) op.Advance();
             loads.RemoveAll(op => op.isDone);
 
+            // Behaviours made by a Start are started in the same pass, before physics.
+            for (List<Behaviour> fresh; (fresh = behaviours.Where(b => b.Running && !b.started).ToList()).Count > 0;)
+                foreach (Behaviour b in fresh)
+                    if (!b.started && b.Running)
+                    {
+                        b.started = true;
+                        b.OnEngineStart();
+                        if (b is MonoBehaviour m) Send(m, "Start");
+                    }
             List<Behaviour> snap = behaviours.Where(b => b.Running).ToList();
-            foreach (Behaviour b in snap)
-                if (!b.started && b.Running)
-                {
-                    b.started = true;
-                    b.OnEngineStart();
-                    if (b is MonoBehaviour m) Send(m, "Start");
-                }
             List<MonoBehaviour> scripts = snap.OfType<MonoBehaviour>().ToList();
             if (Time.timeScale != 0)
             {

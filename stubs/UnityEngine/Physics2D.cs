@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's 2D physics (not the engine): rigidbodies moved each fixed step,
-// overlapping collider boxes reported as collision messages. No collision response.
+// overlapping collider boxes reported as collision messages. The only collision response: a
+// falling body comes to rest on top of a collider that has no rigidbody.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -87,6 +88,24 @@ namespace UnityEngine
                 }
             }
             touching = now;
+            foreach (Rigidbody2D rb in Engine.Find<Rigidbody2D>().Where(b => b.gravityScale != 0 && b.velocity.y <= 0).ToList())
+                Land(rb, all.Where(c => c.enabled && !c.IsDead && c.attachedRigidbody == null).Select(Box).ToList());
+        }
+
+        /// <summary>Stops the body's fall and lifts it onto the highest top its colliders overlap.</summary>
+        static void Land(Rigidbody2D rb, List<(Vector2 center, Vector2 half)> still)
+        {
+            float lift = 0;
+            bool landed = false;
+            foreach (Collider2D c in Engine.Find<Collider2D>().Where(c => c.enabled && ReferenceEquals(c.attachedRigidbody, rb)).ToList())
+                foreach (var ground in still.Where(g => Overlap(Box(c), g)))
+                {
+                    landed = true;
+                    lift = System.Math.Max(lift, ground.center.y + ground.half.y - (Box(c).center.y - Box(c).half.y));
+                }
+            if (!landed) return;
+            rb.velocity.y = 0;
+            rb.transform.position += new Vector3(0, lift, 0);
         }
 
         static (Vector2 center, Vector2 half) Box(Collider2D c)

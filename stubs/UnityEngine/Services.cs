@@ -17,7 +17,7 @@ namespace UnityEngine
         internal static void Reset() { timeScale = 1f; time = 0f; }
     }
 
-    public enum KeyCode { None, Space, LeftArrow, RightArrow }
+    public enum KeyCode { Space, LeftArrow, RightArrow }
 
     public static class Input
     {
