@@ -88,24 +88,16 @@ namespace UnityEngine
                 }
             }
             touching = now;
+            // A falling body stops and is lifted onto the highest top it overlaps among colliders with no rigidbody.
+            var still = all.Where(c => c.enabled && !c.IsDead && c.attachedRigidbody == null).Select(Box).ToList();
             foreach (Rigidbody2D rb in Engine.Find<Rigidbody2D>().Where(b => b.gravityScale != 0 && b.velocity.y <= 0).ToList())
-                Land(rb, all.Where(c => c.enabled && !c.IsDead && c.attachedRigidbody == null).Select(Box).ToList());
-        }
-
-        /// <summary>Stops the body's fall and lifts it onto the highest top its colliders overlap.</summary>
-        static void Land(Rigidbody2D rb, List<(Vector2 center, Vector2 half)> still)
-        {
-            float lift = 0;
-            bool landed = false;
-            foreach (Collider2D c in Engine.Find<Collider2D>().Where(c => c.enabled && ReferenceEquals(c.attachedRigidbody, rb)).ToList())
-                foreach (var ground in still.Where(g => Overlap(Box(c), g)))
-                {
-                    landed = true;
-                    lift = System.Math.Max(lift, ground.center.y + ground.half.y - (Box(c).center.y - Box(c).half.y));
-                }
-            if (!landed) return;
-            rb.velocity.y = 0;
-            rb.transform.position += new Vector3(0, lift, 0);
+            {
+                var lifts = Engine.Find<Collider2D>().Where(c => c.enabled && ReferenceEquals(c.attachedRigidbody, rb)).Select(Box)
+                    .SelectMany(b => still.Where(g => Overlap(b, g)).Select(g => g.center.y + g.half.y - (b.center.y - b.half.y))).ToList();
+                if (lifts.Count == 0) continue;
+                rb.velocity.y = 0;
+                rb.transform.position += new Vector3(0, lifts.Max(), 0);
+            }
         }
 
         static (Vector2 center, Vector2 half) Box(Collider2D c)
