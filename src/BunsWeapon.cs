@@ -30,10 +30,14 @@ public class BunsWeapon
         switch(Type)
         {
             case WEPON_SPEED_UP:
-                // Clamped at zero so repeated speed-ups cannot push the limit negative.
+                // Clamped at zero so repeated speed-ups cannot push the limit negative; a clamped
+                // speed-up is counted so that its end gives nothing back.
                 PlayerClass.FireCoolDownLimt--;
                 if (PlayerClass.FireCoolDownLimt < 0)
+                {
                     PlayerClass.FireCoolDownLimt = 0;
+                    PlayerClass.FireSpeedUpsClamped++;
+                }
 
                 // StanderActivationPeriod is the duration given to each effect; HEALTH_FULL sets
                 // none and is not undone.
@@ -93,7 +97,7 @@ public class BunsWeapon
 
     /// <summary>
     /// Mirrors ActiveWepon. SHIELD_ON and HEALTH_FULL have nothing to undo here. WEPON_SPEED_UP
-    /// adds back one even when the clamp ate it.
+    /// adds back one only for a speed-up that the clamp did not eat.
     /// </summary>
     public void deActiveWeopn()
     {
@@ -102,7 +106,10 @@ public class BunsWeapon
             default:
                 break;
             case WEPON_SPEED_UP:
-                PlayerClass.FireCoolDownLimt++;
+                if (PlayerClass.FireSpeedUpsClamped > 0)
+                    PlayerClass.FireSpeedUpsClamped--;
+                else
+                    PlayerClass.FireCoolDownLimt++;
                 break;
             case SPEED_UP: PlayerClass.MoveSpeed -= 10;
                 chaneEngineFireColor();

@@ -12,9 +12,9 @@ public class ElectroBult : classBult
 	{
 		// Sticks to the passive fire point when this is the player's passive weapon; otherwise it
 		// sticks to the secondary weapon part.
-		if (this.GunnerRef.GetComponent<MainChara>().PassiveFire == this)
+		if (this.WeaponEquipedToID == 2)
 		{
-			base.transform.position = this.GunnerRef.GetComponent<MainChara>().PassiveFire.transform.position;
+			base.transform.position = this.GunnerRef.GetComponent<MainChara>().PassiveFireingPart.transform.position;
 		}
 		else
 		{

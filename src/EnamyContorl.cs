@@ -100,7 +100,9 @@ public class EnamyContorl : MonoBehaviour
         // enemies use up more of a piercing bullet.
         theBult.reduceLifeBy(HelthPoints);
         HelthPoints -= theBult.DamageDoing;
-        if (HelthPoints <= 0)
+        // Only the hit that takes the last health kills, so a second bullet in the same frame
+        // scores nothing.
+        if (HelthPoints <= 0 && HelthPoints + theBult.DamageDoing > 0)
         {
             // Score goes to the player who owns the bullet through GunnerRef.
             theBult.GetComponent<classBult>().GunnerRef.GetComponent<MainChara>().PlayerScore += KillScore;

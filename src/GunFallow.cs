@@ -22,8 +22,14 @@ public class GunFallow : MonoBehaviour
 	{
 		if (target == null)
 		{
-			// This searches again every frame for as long as the target is missing.
-			target = UnityEngine.Object.FindObjectOfType<MainChara>().transform;
+			// This searches again every frame for as long as the target is missing; with no player
+			// in the scene the gun keeps its rotation.
+			MainChara player = UnityEngine.Object.FindObjectOfType<MainChara>();
+			if (player == null)
+			{
+				return;
+			}
+			target = player.transform;
 		}
 		Vector3 vector = -this.target.position + this.transform.position;
 		this.angle = Mathf.Atan2(vector.y, vector.x) * 57.29578f;

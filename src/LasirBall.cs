@@ -57,11 +57,11 @@ public class LasirBall : BossContorl
     // Update is called once per frame
     void Update()
     {
-        // Triggers every frame while a shield sits at 0 health; the animation is expected to call
-        // LoseUperSheild/LoseBottomShild, which clear the flags.
-        if(UpperShildON && UpperShild.GetComponent<EnamyContorl>().HelthPoints == 0){
+        // Triggers every frame while a shield sits at 0 health or below; the animation is expected
+        // to call LoseUperSheild/LoseBottomShild, which clear the flags.
+        if(UpperShildON && UpperShild.GetComponent<EnamyContorl>().HelthPoints <= 0){
             GetComponent<Animator>().SetTrigger("UpperShildDwn");
-        }else if(LowerShildON && BottomShild.GetComponent<EnamyContorl>().HelthPoints == 0){
+        }else if(LowerShildON && BottomShild.GetComponent<EnamyContorl>().HelthPoints <= 0){
             GetComponent<Animator>().SetTrigger("LowerShildDwn");
         }
     }
@@ -127,7 +127,7 @@ public class LasirBall : BossContorl
             PointsToSpend -= HEALLING;
             GetComponent<Animator>().SetTrigger("Heal");
             Debug.LogWarning("Action spend: HEALLING +25" + PointsToSpend);
-        }else if (ActionEchiv < 10 && !GardIsUp && (LowerShildON || UpperShildON))
+        }else if (ActionEchiv < 10 && PointsToSpend >= GARD_ON && !GardIsUp && (LowerShildON || UpperShildON))
         {
             GardON();
             PointsToSpend -= 10;

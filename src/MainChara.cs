@@ -25,6 +25,7 @@ public class MainChara : MonoBehaviour
 
 
     public int FireCoolDownLimt = 5;
+    public int FireSpeedUpsClamped = 0;              // fire speed-ups that found the limit at 0 and took nothing
     public int SecondryFireCoolDownLimt = 200;
     public int PassiveFiringRate = 50;
     private bool PassiveIsOn = true;
@@ -617,7 +618,7 @@ public class MainChara : MonoBehaviour
 
             if (PassiveIsOn)
             {
-                SecondryFireCoolDown = SecondryFireCoolDownLimt;
+                PassiveFiringPeriodCount = 0;
 
                 if ( MagazinControl(2,false) == false)
                 {
@@ -1140,12 +1141,10 @@ public class MainChara : MonoBehaviour
 
     public void UpdateLifeBar()
     {
-        // divid max health to 9
-        float hpSizePortion = MaxHealthPoints / 9;
-        // Example with max 10 and current 6: (10 - 6) * 1 = 4, so children 0 to 3 are cleared and
-        // 4 to 8 stay lit. LifeBar needs at least 9 children, and a cell count above 9 would index
-        // past them.
-        int emptyCellCount = (int)((MaxHealthPoints - CurrentHealthPoints) * hpSizePortion);
+        // Each of the 9 cells stands for a ninth of max health, and a cell with any health missing
+        // is cleared. Example with max 10 and current 6: ceil(4 * 9 / 10) = 4, so children 0 to 3
+        // are cleared and 4 to 8 stay lit. LifeBar needs at least 9 children.
+        int emptyCellCount = (int)Mathf.Ceil((MaxHealthPoints - CurrentHealthPoints) * 9f / MaxHealthPoints);
         for (int j = 0; j < emptyCellCount; j++)
         {
             LifeBar.transform.GetChild(j).GetComponent<Image>().color = new Color(1, 1, 1, 0);

@@ -54,6 +54,7 @@ public class OwnDropsPanlContorl : PageChanger
                 // Unfound drops show a blacked-out picture, "Unknown" text, a 0 count and a toggle
                 // that cannot be used.
                 OneItem.transform.GetChild(1).GetChild(2).GetComponent<TMP_Text>().text = "0";
+                OneItem.GetComponent<aDrop>().dropName = getDropData.dropName;
                 OneItem.transform.GetChild(0).GetChild(0).GetComponent<Image>().color = new Color(0, 0, 0);
                 OneItem.transform.GetChild(1).GetChild(0).GetComponent<TMP_Text>().text = "Unknown";
                 OneItem.transform.GetChild(1).GetChild(1).GetComponent<TMP_Text>().text = "Unknown";

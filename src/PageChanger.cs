@@ -24,16 +24,16 @@ public class PageChanger : MonoBehaviour {
 
     public void cmdButtonNext() {
         CurrentPage++;
-        // pageCount is floor(count/6). With 12 items it is 2, so pages 0, 1 and 2 can be reached.
-        if (CurrentPage > pageCount) {
-            CurrentPage = pageCount;
+        // pageCount is ceil(count/6). With 12 items it is 2, so pages 0 and 1 can be reached.
+        if (CurrentPage >= pageCount) {
+            CurrentPage = pageCount - 1;
         }
         displayPage();
     }
 
     public void ArrangeItems() {
-        // The division is done on ints before Floor. For 7 items, 7/6 gives 1.
-        pageCount = (int)Mathf.Floor(AllItems.Count / 6);
+        // A last page that is not full still counts. For 7 items, 7/6 rounds up to 2.
+        pageCount = (int)Mathf.Ceil(AllItems.Count / 6f);
         int w = 0;
         int w2 = 0;
         for (int w3 = 0; w3 < AllItems.Count; w3++) {

@@ -34,6 +34,7 @@ public class Story_UI_Contorl : MonoBehaviour
 
             if(Input.GetButton("Cancel"))
             {
+                WaitingForUserInput = false; //Stop listening
                 SkipStory();
             }
         }
@@ -53,11 +54,18 @@ public class Story_UI_Contorl : MonoBehaviour
     }
 
     /// <summary>
+    /// A level picked on the menu's level panel (LevelSelected 0 to 2) is played once. Otherwise
     /// LevelCompleted chooses the scene: 0 to 2 go to Levels 1 to 3, 3 goes to Level3 again, and
     /// any other value resets to 0 and shows the credits.
     /// </summary>
     public void SkipStory()
     {
+        if (PlayerPrefs.HasKey("LevelSelected"))
+        {
+            pnlLoading.LoadingNewScene("Level" + (PlayerPrefs.GetInt("LevelSelected") + 1));
+            PlayerPrefs.DeleteKey("LevelSelected");
+        }
+        else
         if (PlayerPrefs.HasKey("LevelCompleted"))
         {
             switch (PlayerPrefs.GetInt("LevelCompleted"))

@@ -187,9 +187,10 @@ public class SystmSettingContorl : MonoBehaviour {
             sldMusic.value = 0;
             sldSFX.value = 0;
         }
-        gameObject.SetActive(false);
-        // Needs a UI_Contorler on a parent object so its panel flag can be cleared.
+        // Needs a UI_Contorler on a parent object so its panel flag can be cleared; it is looked
+        // up while this panel is still active.
         GetComponentInParent<UI_Contorler>().pnlSettingIsShown = false;
+        gameObject.SetActive(false);
     }
     /// <summary>
     /// Only changes what is shown; nothing is written to PlayerPrefs until OK.

@@ -136,9 +136,15 @@ public class TheShipBoss : BossContorl
             {
                 Debug.Log(" --- new rocket created");
                 GameObject newMissle = Instantiate(newRocketRef, Vector3.zero, RocketStartDir, RocketsHolders.transform);
-                // The new child is already counted, so childCount - 1 picks the slot matching the
-                // new count, e.g. 2 children after adding gives slot 1.
-                newMissle.transform.localPosition = RocetsLocation[RocketsHolders.transform.childCount - 1];
+                // The new rocket takes the first slot that no other rocket in the holder stands on,
+                // e.g. slot 0 after the first launch.
+                for (int i = 0; i < 3; i++)
+                {
+                    bool SlotTaken = false;
+                    foreach (Transform rocket in RocketsHolders.transform)
+                        if (rocket != newMissle.transform && rocket.localPosition == RocetsLocation[i]) SlotTaken = true;
+                    if (!SlotTaken) { newMissle.transform.localPosition = RocetsLocation[i]; break; }
+                }
                 newMissle.transform.rotation = RocketStartDir;
                 CreateingMissleCounter = 0;
             }else{

@@ -55,7 +55,7 @@ public class ToungeContorler : MonoBehaviour
         {
             if (GetLonger == STOP_STOP)
             {
-                theTarget.transform.Translate(transform.position);
+                theTarget.transform.position = transform.position;
             }
         }
     }

@@ -120,26 +120,26 @@ public class UI_Contorler : MonoBehaviour
     }
 
     /// <summary>
-    /// The level buttons just set LevelCompleted and load the story scene, which turns 0, 1 and 2
-    /// into Level1, Level2 and Level3.
+    /// The level buttons just set LevelSelected and load the story scene, which turns 0, 1 and 2
+    /// into Level1, Level2 and Level3; the progress in LevelCompleted is kept.
     /// </summary>
     public void cmdLevel1_Load()
     {
-        PlayerPrefs.SetInt("LevelCompleted", 0);
+        PlayerPrefs.SetInt("LevelSelected", 0);
         LoadingScreenStart("Story");
 
 
     }
     public void cmdLevel2_Load()
     {
-        PlayerPrefs.SetInt("LevelCompleted", 1);
+        PlayerPrefs.SetInt("LevelSelected", 1);
         LoadingScreenStart("Story");
 
 
     }
     public void cmdLevel3_Load()
     {
-        PlayerPrefs.SetInt("LevelCompleted", 2);
+        PlayerPrefs.SetInt("LevelSelected", 2);
         LoadingScreenStart("Story");
 
 

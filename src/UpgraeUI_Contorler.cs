@@ -124,7 +124,7 @@ public class UpgraeUI_Contorler : MonoBehaviour
         AfterCreatingBasicRecipe(recepyID); recepyID++;
 
         AllRecipies.Add(new WeoponRecipy("Auto Aim", "The Biogun gun will aim at the nearest enemy automatically. 22 AP to be equipped as a secondary weapon.", createListOfDrops(new int[] { 2, 3, 9, 11 }, new int[] { 1, 4, 4, 1 }, FullListOfDrops), theWeaponSprites[6], aHandlerRef));
-        AllRecipies[AllRecipies.Count - 1].EqupedWith[2] = true;
+        AllRecipies[AllRecipies.Count - 1].EqupedWith[1] = true;
         AllRecipies[AllRecipies.Count - 1].EqupedAPNeeded = new int[] { 0, 22, 0 };
         AfterCreatingBasicRecipe(recepyID); recepyID++;
 
@@ -288,14 +288,14 @@ public class UpgraeUI_Contorler : MonoBehaviour
     private void ReadLevels(TMP_Text theDisplayText, int PartID)
     {
         // Levels are saved under the recipe name plus "Lv". A part that has never been upgraded
-        // has no key and is shown as 1.
+        // has no key and is shown as 0, so the first upgrade shows 1.
         if (PlayerPrefs.HasKey(AllRecipies[PartID].wName + "Lv"))
         {
             theDisplayText.text = PlayerPrefs.GetInt(AllRecipies[PartID].wName + "Lv").ToString();
         }
         else
         {
-            theDisplayText.text = "1";
+            theDisplayText.text = "0";
         }
     }
     
@@ -688,6 +688,8 @@ public class UpgraeUI_Contorler : MonoBehaviour
                 }
                 break;
         }
+        // Lowering a speed that is already 1 changes nothing and upgrades nothing.
+        if (IDNew < 0 && !After) return;
         // Both speeds are saved together even when only one of them changed.
         if (After) {
             PlayerPrefs.SetInt("BaseSpeed", System.Convert.ToInt32(txtBaseSpeed.text));

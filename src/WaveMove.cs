@@ -15,9 +15,9 @@ public class WaveMove : aBehaviour
 
 	private void Update()
 	{
-		// Vertical speed comes from the current x, giving a sine path with period 2π·6 ≈ 37.7
-		// units along x.
-		Vector3 vector = new Vector3(qDirection.x, 5f * Mathf.Sin(base.transform.position.x / 6f), 0f);
+		// Vertical speed comes from the current x, giving a sine path with period 2π·wavePeriod
+		// (≈ 37.7 units along x for the default 6).
+		Vector3 vector = new Vector3(qDirection.x, waveHight * Mathf.Sin(base.transform.position.x / wavePeriod), 0f);
 		if (LeftMove)
 		{
 			base.transform.position -= vector * travalSpeed * Time.deltaTime;

@@ -65,8 +65,8 @@ public class WeponActivetionTime : MonoBehaviour
             
 
             // Counts 50 fixed ticks, one second at the default 0.02 s step, before advancing the
-            // period counter.
-            if (oneSecond < 50)
+            // period counter: 49 counted here, and the 50th resets the count.
+            if (oneSecond < 49)
             {
                 oneSecond++;
                 return;
@@ -102,10 +102,10 @@ public class WeponActivetionTime : MonoBehaviour
 
                 CurrentBunsWeopnObject.deActiveWeopn();
                 ThePlayer.UpdateUI();
-                // If more periods are queued the clock refills for the next one; the last part is
-                // hidden right after, even during a refill.
+                // If more periods are queued the clock refills for the next one; otherwise the last
+                // part is hidden.
                 if (NumberOfActivationPeriodCollected > 0) FillUpTheClockParts();
-                ClockParts.GetChild(PartsCounts - 1).GetComponent<Image>().color = new Color(1, 1, 1, 0f);
+                else ClockParts.GetChild(PartsCounts - 1).GetComponent<Image>().color = new Color(1, 1, 1, 0f);
 
                 return; 
             }

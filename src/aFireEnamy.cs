@@ -9,7 +9,7 @@ public class aFireEnamy : MonoBehaviour
 
 	/// <summary>
 	/// Starting at 5 means the first volley comes after FireRate - 5 steps. A FireRate of 5 or less
-	/// never matches the equality check.
+	/// fires on the first step.
 	/// </summary>
 	private int FirePeriod = 5;
 
@@ -38,7 +38,7 @@ public class aFireEnamy : MonoBehaviour
 		if (FireOnRate)
 		{
 			this.FirePeriod++;
-			if (this.FirePeriod == this.FireRate)
+			if (this.FirePeriod >= this.FireRate)
 			{
 				this.FireGuns();
 				this.FirePeriod = 0;

@@ -68,6 +68,10 @@ public class BulletTests : LevelTest
         Run("frames 45");
         Assert.True(Player.Hitable);
         Assert.True(shock == null);
+
+        Player.ChangePassiveWeopen(Res("ElectroBult"), Player.PassiveFireingPart);
+        Run("axis Horizontal 0\nframes 92");
+        Assert.Equal(Player.PassiveFireingPart.transform.position, All<ElectroBult>().Single().transform.position);
     }
 
     [Fact]

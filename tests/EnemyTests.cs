@@ -94,7 +94,10 @@ public class EnemyTests : LevelTest
         var round = Gear(2, 40, 10);
         var circle = Gear(3, 0, 0);
         var wave = Gear(4, 40, -10);
+        var flat = Gear(4, 40, 10);
+        flat.GetComponent<WaveMove>().waveHight = 0;
         Run("frames 10");
+        Assert.Equal(10f, flat.transform.position.y);
         Assert.Equal(new Vector3(40 - 15 * 0.2f, 20, 0), straight.transform.position);
         Assert.Equal(new Vector3(40 - 35 * 0.2f, 10, 0), round.transform.position);
         float angle = 9 * 2f * Mathf.Deg2Rad;

@@ -177,6 +177,11 @@ public class Level23Tests : LevelTest
         rocket.MoveToTarget = true;
         Run("frames 10");
         Assert.Equal(Vector3.MoveTowards(new Vector3(20, -10, 0), Player.transform.position, 5f), rocket.transform.position);
+
+        Object.Destroy(rocket.gameObject);
+        Object.Destroy(Player.gameObject);
+        Run("frames 2");
+        Assert.Equal(0, Engine.ErrorCount);
     }
 
     LasirBall Ball()
@@ -223,7 +228,7 @@ public class Level23Tests : LevelTest
         Assert.True(ball.GetComponent<aFireEnamy>().enabled);
         for (int i = 0; i < 40 && !ball.GetComponent<Animator>().GetBool("ShildUp"); i++)
         {
-            ball.PointsToSpend = 0;
+            ball.PointsToSpend = 3;
             Run("frames 201");
         }
         Assert.True(ball.GetComponent<Animator>().GetBool("ShildUp"));
@@ -239,7 +244,8 @@ public class Level23Tests : LevelTest
     public void LosingBothShieldsHealsAndTheSecondGivesPoints()
     {
         var ball = Ball();
-        ball.UpperShild.GetComponent<EnamyContorl>().HelthPoints = 0;
+        ball.UpperShild.GetComponent<EnamyContorl>().HelthPoints = 1;
+        Shot("BasicBult", 34, 8, 3);
         Run("frames 17");
         Assert.Equal(120, ball.HelthPoints);
         Assert.True(ball.UpperShild == null);
@@ -297,7 +303,7 @@ public class Level23Tests : LevelTest
         Assert.Equal(2, boss.RocketsHolders.transform.childCount);
         Run("frames 1");
         Assert.Equal(3, boss.RocketsHolders.transform.childCount);
-        Assert.Equal(new Vector3(0, -6, 0), boss.RocketsHolders.transform.GetChild(2).localPosition);
+        Assert.Equal(new Vector3(0, 6, 0), boss.RocketsHolders.transform.GetChild(2).localPosition);
         Run("frames 80");
         Assert.True(rocket == null);
         Assert.NotNull(boss.LunchingMissle);

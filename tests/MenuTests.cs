@@ -39,9 +39,12 @@ public class MenuTests : HostTest
         Run("click UI cmdLevelSectionClose\nframes 12");
         Assert.False(Active("UI/pnlLevelSelection"));
 
-        Run("click UI cmdLevel3_Load\nframes 5");
-        Assert.Equal(2, PlayerPrefs.GetInt("LevelCompleted"));
+        Run("click UI cmdLevel1_Load\nframes 5");
         Assert.Equal("Story", Scene);
+        Run("frames 30\npress Cancel\nframes 6");
+        Assert.Equal("Level1", Scene);
+        Assert.Equal(1, PlayerPrefs.GetInt("LevelCompleted"));
+        Assert.False(PlayerPrefs.HasKey("LevelSelected"));
     }
 
     [Fact]

@@ -152,11 +152,25 @@ public class PickupTests : LevelTest
         Touch(Defensive(type).gameObject);
         Assert.NotEqual(before, state());
         var parts = Player.BunsHander01.GetComponent<WeponActivetionTime>().ClockParts;
-        Run($"frames {51 * seconds / 2 + 1}");
+        Run($"frames {50 * seconds / 2 + 1}");
         Assert.Equal(4, Enumerable.Range(0, 8).Count(i => parts.GetChild(i).GetComponent<Image>().color.a == 0));
-        Run($"frames {51 * seconds - 51 * seconds / 2}");
+        Run($"frames {50 * seconds - 50 * seconds / 2}");
         Assert.Equal(0, Player.Item0Count);
         Assert.Equal(before, state());
+    }
+
+    [Fact]
+    public void AFireSpeedUpTheClampAteGivesNothingBackWhenItEnds()
+    {
+        Level("Level1");
+        Run("frames 1");
+        Player.FireCoolDownLimt = 1;
+        Touch(Defensive(0).gameObject);
+        Touch(Defensive(0).gameObject);
+        Assert.Equal(0, Player.FireCoolDownLimt);
+        Run("frames 4010");
+        Assert.Equal(0, Player.Item0Count);
+        Assert.Equal(1, Player.FireCoolDownLimt);
     }
 
     [Fact]
@@ -244,6 +258,13 @@ public class PickupTests : LevelTest
         Assert.Equal(1, tongue.GetLonger);
         Run("frames 20");
         Assert.Equal(head, tongue.theHead.localPosition);
+
+        var far = Drop(1, 0, 14, 0);
+        var near = Drop(2, -30, 14, 0);
+        Run("frames 40");
+        Assert.True(near == null);
+        Assert.Same(far, tongue.theTarget);
+        Assert.Equal(tongue.transform.position, far.transform.position);
     }
 
     [Fact]

@@ -67,15 +67,17 @@ public class PlayerTests : LevelTest
     [Fact]
     public void PassiveFiresOnItsRate()
     {
-        Level("Level1", ("GameMode", "Story"), ("PassaiveWeaopn", "Backwoard"));
+        Level("Level1", ("GameMode", "Story"), ("PassaiveWeaopn", "Backwoard"), ("SecondryWeaopn", "ElectroBult"));
         Run("frames 1");
         Player.transform.position = new Vector3(40, 0, 0);
-        Run("frames 38");
+        Run("press ScondrayFire\nframes 38");
         Assert.Equal(0, Count("Backwoard(Clone)"));
         Run("frames 1");
         Assert.Equal(1, Count("Backwoard(Clone)"));
         Run("frames 40");
         Assert.Equal(2, Count("Backwoard(Clone)"));
+        Run("frames 120");
+        Assert.Equal(0f, Player.sld2ndWeaponCoolDown.value);
     }
 
     [Theory]
@@ -163,6 +165,13 @@ public class PlayerTests : LevelTest
         Player.TakeHit(4);
         Assert.True(Player.DamageSmoke.isPlaying);
         Assert.Equal("TakingHit", Clip(Player.MyMousthSounder));
+
+        Player.MaxHealthPoints = Player.CurrentHealthPoints = 20;
+        Player.TakeHit(15);
+        Assert.Equal(7, Enumerable.Range(0, 9).Count(i => Player.LifeBar.transform.GetChild(i).GetComponent<Image>().color.a == 0));
+        Player.MaxHealthPoints = Player.CurrentHealthPoints = 5;
+        Player.TakeHit(2);
+        Assert.Equal(4, Enumerable.Range(0, 9).Count(i => Player.LifeBar.transform.GetChild(i).GetComponent<Image>().color.a == 0));
     }
 
     [Fact]

@@ -43,9 +43,13 @@ public class UpgradeTests : LevelTest
         Run("click Canvas/pnlHaveItems cmdButtonNext");
         Assert.Equal(Enumerable.Range(12, 6), shown());
         Run("click Canvas/pnlHaveItems cmdButtonNext\nclick Canvas/pnlHaveItems cmdButtonNext");
-        Assert.Empty(shown());
+        Assert.Equal(Enumerable.Range(12, 6), shown());
         for (int i = 0; i < 4; i++) Run("click Canvas/pnlHaveItems cmdButtonPrevious");
         Assert.Equal(Enumerable.Range(6, 6), shown());
+
+        PlayerPrefs.SetInt("Black Glass", 2);
+        Run("click Canvas/pnlHaveItems UpdateDrosCounts");
+        Assert.Equal("2", Text("Canvas/pnlHaveItems/#6/Texts/txtCount"));
     }
 
     [Fact]
@@ -92,8 +96,11 @@ public class UpgradeTests : LevelTest
     [Fact]
     public void EquippingSpendsApAndACopyAndTheStoryLevelStartsWithIt()
     {
-        Upgrade(("AP", 100), ("Laser Beam", 1));
-        Run("click Canvas cmdSelectMain\nframes 1");
+        Upgrade(("AP", 100), ("Laser Beam", 1), ("Auto Aim", 1));
+        Run("click Canvas cmdSelectSecondry\nframes 1");
+        Assert.Equal("Auto Aim", Text("Canvas/pnlCreatedWeapons/#7/Texts/txtName"));
+        Assert.True(Active("Canvas/pnlCreatedWeapons/#7/Toggle"));
+        Run("click Canvas CloseCreatedWeapons\nclick Canvas cmdSelectMain\nframes 1");
         Assert.Equal("Laser Beam", Text("Canvas/pnlCreatedWeapons/#6/Texts/txtName"));
         Assert.True(Active("Canvas/pnlCreatedWeapons/#6/Toggle"));
         Run("set Canvas/pnlCreatedWeapons/#6/Toggle on\nclick Canvas CloseCreatedWeapons");
@@ -129,8 +136,10 @@ public class UpgradeTests : LevelTest
     public void PartUpgradesUseOneImproverPerLevel()
     {
         Upgrade(("Improve Barrel", 2));
+        Assert.Equal("0", Text("Canvas/txtBarrlLevel"));
+        Run("click Canvas cmdUpdatePart 9");
         Assert.Equal("1", Text("Canvas/txtBarrlLevel"));
-        Run("click Canvas cmdUpdatePart 9\nclick Canvas cmdUpdatePart 9");
+        Run("click Canvas cmdUpdatePart 9");
         Assert.Equal(2, PlayerPrefs.GetInt("Improve BarrelLv"));
         Assert.Equal("2", Text("Canvas/txtBarrlLevel"));
         Assert.Equal(0, PlayerPrefs.GetInt("Improve Barrel"));
@@ -142,12 +151,13 @@ public class UpgradeTests : LevelTest
     [Fact]
     public void BaseAndEngineSpeedsMoveWithinOneAndTheirLevel()
     {
-        Upgrade(("Improve BaseLv", 2));
-        Run("click Canvas cmdUpdatePart 11\nclick Canvas cmdUpdatePart 11\nclick Canvas cmdUpdatePart 11");
+        Upgrade(("Improve BaseLv", 2), ("Improve Base", 1), ("Improve EngineLv", 1));
+        Run("click Canvas cmdUpdatePart 11\nclick Canvas cmdUpdatePart 11");
         Assert.Equal(2, PlayerPrefs.GetInt("BaseSpeed"));
         Assert.Equal("2", Text("Canvas/txtBaseSpeed"));
         Run("click Canvas cmdUpdatePart -11\nclick Canvas cmdUpdatePart -11");
         Assert.Equal(1, PlayerPrefs.GetInt("BaseSpeed"));
+        Assert.Equal((1, 2), (PlayerPrefs.GetInt("Improve Base"), PlayerPrefs.GetInt("Improve BaseLv")));
         Run("click Canvas cmdUpdatePart 13\nclick Canvas cmdUpdatePart 13");
         Assert.Equal(1, PlayerPrefs.GetInt("EngineSpeed"));
         Assert.Equal(1, PlayerPrefs.GetInt("BaseSpeed"));

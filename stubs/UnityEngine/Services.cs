@@ -98,6 +98,11 @@ namespace UnityEngine
         static void Set(string key, object v)
         {
             values[key] = v;
+            Save();
+        }
+
+        static void Save()
+        {
             if (file == null) return;
             File.WriteAllLines(file, values.Select(p => (p.Value is int ? "int" : p.Value is float ? "float" : "string") + "\t" + p.Key + "\t"
                 + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
@@ -110,6 +115,7 @@ namespace UnityEngine
         public static int GetInt(string key) => values.TryGetValue(key, out object v) && v is int i ? i : 0;
         public static float GetFloat(string key) => values.TryGetValue(key, out object v) && v is float f ? f : 0f;
         public static string GetString(string key) => values.TryGetValue(key, out object v) && v is string s ? s : "";
+        public static void DeleteKey(string key) { values.Remove(key); Save(); }
         public static void DeleteAll() { values.Clear(); if (file != null) File.WriteAllText(file, ""); }
     }
 
