@@ -17,7 +17,7 @@ public class BackGroundMover : MonoBehaviour
 		// This is the top-right corner in world units. Its negatives are used as the left and
 		// bottom edges, which holds while the camera is centred on the origin.
 		screenBoundry = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, Camera.main.transform.position.z));
-		StartPostionOutOfTheScreen = screenBoundry.x + (float)ScreenMarginAmount;
+		StartPostionOutOfTheScreen = screenBoundry.x + ScreenMarginAmount;
 		// Children are captured once, so children added later never scroll or wrap.
 		GroundObjects = new Transform[base.transform.childCount];
 		for (int i = 0; i < GroundObjects.Length; i++)
@@ -41,7 +41,7 @@ public class BackGroundMover : MonoBehaviour
 			float x = GroundObjects[i].GetComponent<Renderer>().bounds.size.x;
 			// A child wraps once it passes its own width plus the margin beyond the left edge.
 			// Example: edge 30, margin 20, width 40 wraps below -90 and reappears at x 50.
-			if (GroundObjects[i].position.x < (0f - x) - screenBoundry.x - (float)ScreenMarginAmount)
+			if (GroundObjects[i].position.x < -x - screenBoundry.x - ScreenMarginAmount)
 			{
 				GroundObjects[i].position = new Vector3(StartPostionOutOfTheScreen, GroundObjects[i].position.y, 10f);
 			}

@@ -49,6 +49,6 @@ public class BossContorl : EnamyContorl
         if (StageBoos)
             FindObjectOfType<MainChara>().StageCompletedTrigger();
         // Calls the base Die to spawn the explosion and drops and destroy the object.
-        base.Die(); ;
+        base.Die();
     }
 }

@@ -32,7 +32,7 @@ public class BossEggs : EnamyContorl
         }
         // The range is three times the array length, so most deaths spawn nothing. Example: 4
         // entries gives 0 to 11, and only 0 to 3 spawn.
-        int index = (int)Mathf.FloorToInt(UnityEngine.Random.Range(0f, PossibleSponEnamy.Length * 3));
+        int index = Mathf.FloorToInt(UnityEngine.Random.Range(0f, PossibleSponEnamy.Length * 3));
         Debug.Log(index);
         if (isBoss == true)
         {

@@ -22,12 +22,12 @@ public class CircleMove : MonoBehaviour
 	private void Update()
 	{
 		// The centre is the starting localPosition, but the result is written as a world position.
-		float p = StartLocaiton.x + Mathf.Cos(currentAngle * 3.1415927f / 180f) * (float)CircleRadious;
-		float p2 = StartLocaiton.y + Mathf.Sin(currentAngle * 3.1415927f / 180f) * (float)CircleRadious;
+		float p = StartLocaiton.x + Mathf.Cos(currentAngle * 3.1415927f / 180f) * CircleRadious;
+		float p2 = StartLocaiton.y + Mathf.Sin(currentAngle * 3.1415927f / 180f) * CircleRadious;
         base.transform.position = new Vector3(p, p2, StartLocaiton.z);
         // The step is per frame, not per second. Speed 1 adds 0.02 degrees, so a half circle takes
         // 9000 frames.
-        currentAngle += (float)RoundMoveSpeed / 50f;
+        currentAngle += RoundMoveSpeed / 50f;
 		// A half circle snaps back to angle 0, so the object jumps back to its start point.
 		if ((currentAngle >= 180f && HalfCircle) || currentAngle >= 360f)
 		{

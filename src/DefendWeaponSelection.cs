@@ -47,7 +47,7 @@ public class DefendWeaponSelection : WeaponSelector
         {
             thePlayer.Item2Count++;
             thePlayer.Item2Image.GetComponent<Image>().sprite = IconList[currentWeoponID];
-            thePlayer.BunsHander03.GetComponent<WeponActivetionTime>().StartWeopenEffect(theNewBuns); ;
+            thePlayer.BunsHander03.GetComponent<WeponActivetionTime>().StartWeopenEffect(theNewBuns);
             thePlayer.Item2Type = currentWeoponID;
 
         }

@@ -201,7 +201,7 @@ public class MainChara : MonoBehaviour
         // upgrades.
         if (PlayerPrefs.GetString("GameMode") == "ARC")
         {
-            MainFire = Resources.Load("BasicBult") as GameObject; ;
+            MainFire = Resources.Load("BasicBult") as GameObject;
             SecondryFire = null; //  
             PassiveFire = null;
 
@@ -569,14 +569,14 @@ public class MainChara : MonoBehaviour
 
             if ( MyPet1 != null )
             {
-                var BultFiredFromPet = Instantiate(MainFire, MyPet1.GetComponent<smlRobo>().FireLocator.transform.position, Quaternion.identity) as GameObject;
+                var BultFiredFromPet = Instantiate(MainFire, MyPet1.GetComponent<smlRobo>().FireLocator.transform.position, Quaternion.identity);
                 BultFiredFromPet.GetComponent<classBult>().BulletFromPet = 1;
                 BultFiredFromPet.GetComponent<classBult>().GunnerRef = this.gameObject;
             }
 
             if (MyPet2 != null)
             {
-                var BultFiredFromPet = Instantiate(MainFire, MyPet2.GetComponent<smlRobo>().FireLocator.transform.position, Quaternion.identity) as GameObject;
+                var BultFiredFromPet = Instantiate(MainFire, MyPet2.GetComponent<smlRobo>().FireLocator.transform.position, Quaternion.identity);
                 BultFiredFromPet.GetComponent<classBult>().BulletFromPet = 2;
                 BultFiredFromPet.GetComponent<classBult>().GunnerRef = this.gameObject;
             }

@@ -29,7 +29,7 @@ public class OneItemScript : MonoBehaviour {
             Transform placeAtIt = FindObjectOfType<Canvas>().transform;
             UpgraeUI_Contorler theMotherobj = FindObjectOfType<UpgraeUI_Contorler>();
             OwnDropsPanlContorl theOwnItemsPnl = theMotherobj.pnlHaveItems.GetComponent<OwnDropsPanlContorl>();
-            GameObject newRecpie = Instantiate(pnlShowNeededMats, Vector3.zero, Quaternion.identity, placeAtIt) as GameObject;
+            GameObject newRecpie = Instantiate(pnlShowNeededMats, Vector3.zero, Quaternion.identity, placeAtIt);
             newRecpie.transform.localPosition = new Vector3(65, 131, 0);
             newRecpie.transform.GetChild(5).GetComponent<TMP_Text>().text = theMotherobj.AllRecipies[RecipyIamHoldingID].wName;
             // The panel has four material slots in children 0 to 3; any needs past the fourth are

@@ -71,16 +71,16 @@ public class SystmSettingContorl : MonoBehaviour {
     public void MasterAudioChanage() {
         // The slider is taken as mixer decibels from -80 to 0 and shown as a linear percentage.
         // -40 shows as 50.0%, and 0 as 100.0%.
-        txtMasterValuem.text = ((float)(sldMaster.value / 80f) * 100 + 100).ToString("0.0") + "%";
+        txtMasterValuem.text = (sldMaster.value / 80f * 100 + 100).ToString("0.0") + "%";
         // The exposed parameter names must match the AudioMixer asset exactly.
         TheAudioMixter.SetFloat("MasterValume", sldMaster.value);
     }
     public void MusicAudioChanage() {
-        txtMusicValuem.text = ((float)(sldMusic.value / 80f) * 100 + 100).ToString("0.0") + "%";
+        txtMusicValuem.text = (sldMusic.value / 80f * 100 + 100).ToString("0.0") + "%";
         TheAudioMixter.SetFloat("MusicValume", sldMusic.value);
     }
     public void SfxAudioChanage() {
-        txtSFXValuem.text = ((float)(sldSFX.value / 80f) * 100 + 100).ToString("0.0") + "%";
+        txtSFXValuem.text = (sldSFX.value / 80f * 100 + 100).ToString("0.0") + "%";
         TheAudioMixter.SetFloat("SFXValume", sldSFX.value);
     }
 

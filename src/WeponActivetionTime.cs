@@ -51,7 +51,7 @@ public class WeponActivetionTime : MonoBehaviour
             if(CurrentBunsWeopnObject.Type == 2)
             {
                 MainChara ThePlayer = PlayerHandler.GetComponent<MainChara>();
-                float partsPersentage = ((float)(((float)ThePlayer.ShildHitPoints / (float)ThePlayer.ShildMaxHP)));
+                float partsPersentage = (float)ThePlayer.ShildHitPoints / ThePlayer.ShildMaxHP;
 
                 // Example: 3 of 8 shield HP gives floor(0.375 * 8) = 3 parts shown, so the first 5
                 // are hidden.
