@@ -38,10 +38,10 @@ public class BackGroundMover : MonoBehaviour
 	{
 		for (int i = 0; i < GroundObjects.Length; i++)
 		{
-			float x = GroundObjects[i].GetComponent<Renderer>().bounds.size.x;
+			float width = GroundObjects[i].GetComponent<Renderer>().bounds.size.x;
 			// A child wraps once it passes its own width plus the margin beyond the left edge.
 			// Example: edge 30, margin 20, width 40 wraps below -90 and reappears at x 50.
-			if (GroundObjects[i].position.x < -x - screenBoundry.x - ScreenMarginAmount)
+			if (GroundObjects[i].position.x < -width - screenBoundry.x - ScreenMarginAmount)
 			{
 				GroundObjects[i].position = new Vector3(StartPostionOutOfTheScreen, GroundObjects[i].position.y, 10f);
 			}

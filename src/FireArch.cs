@@ -19,9 +19,9 @@ public class FireArch : classBult
 	{
 		// Grows 2% in height and 1% in width each physics step, compounding. After 50 steps the
 		// height is about 2.7 times the start.
-		float num = base.transform.localScale.y * IncreFactor;
-		float num2 = base.transform.localScale.x * (IncreFactor / 2f);
-		base.transform.localScale = new Vector3(base.transform.localScale.x + num2, base.transform.localScale.y + num, base.transform.localScale.z);
+		float heightStep = base.transform.localScale.y * IncreFactor;
+		float widthStep = base.transform.localScale.x * (IncreFactor / 2f);
+		base.transform.localScale = new Vector3(base.transform.localScale.x + widthStep, base.transform.localScale.y + heightStep, base.transform.localScale.z);
 		ScaleUpPeriodCounter = 0;
 	}
 

@@ -139,7 +139,7 @@ public class GearBossController : BossContorl
         }
         // Child 3 of the boss is assumed to be the gear muzzle.
         Vector3 FirePoint = transform.GetChild(3).transform.position;
-        GameObject theBult = Instantiate(SecondryGearAttack[GearID], FirePoint, UnityEngine.Quaternion.identity);
+        Instantiate(SecondryGearAttack[GearID], FirePoint, UnityEngine.Quaternion.identity);
     }
 
     void FireHugeGear()

@@ -31,8 +31,8 @@ public class GunFallow : MonoBehaviour
 			}
 			target = player.transform;
 		}
-		Vector3 vector = -this.target.position + this.transform.position;
-		this.angle = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
+		Vector3 fromTarget = -this.target.position + this.transform.position;
+		this.angle = Mathf.Atan2(fromTarget.y, fromTarget.x) * 57.29578f;
 		// Outside the limits the gun keeps its last rotation, rather than snapping to a limit.
 		if (this.angle <= this.angleUpperLimit && this.angle >= this.angleLowerLimit)
 		{

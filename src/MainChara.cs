@@ -1135,8 +1135,7 @@ public class MainChara : MonoBehaviour
         txtBultSpeed.text = FireCoolDownLimt + "";
 
         // secondry weopnse CoolDown
-        float temp = SecondryFireCoolDown / (float)SecondryFireCoolDownLimt;
-        sld2ndWeaponCoolDown.value = temp;
+        sld2ndWeaponCoolDown.value = SecondryFireCoolDown / (float)SecondryFireCoolDownLimt;
     }
 
     public void UpdateLifeBar()

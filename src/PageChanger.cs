@@ -34,19 +34,19 @@ public class PageChanger : MonoBehaviour {
     public void ArrangeItems() {
         // A last page that is not full still counts. For 7 items, 7/6 rounds up to 2.
         pageCount = (int)Mathf.Ceil(AllItems.Count / 6f);
-        int w = 0;
-        int w2 = 0;
-        for (int w3 = 0; w3 < AllItems.Count; w3++) {
+        int column = 0;
+        int row = 0;
+        for (int w = 0; w < AllItems.Count; w++) {
             // Items go in a column of three, 220 units apart, then switch between two columns 720
             // units apart. Item 3 lands at x+720, y.
-            AllItems[w3].transform.position = new Vector3(theLocator.transform.position.x + (w * 720), theLocator.transform.position.y - (220 * w2), 0);
-            w2++;
-            if (w2 == 3) {
-                w2 = 0;
-                if (w == 1)
-                    w = 0;
+            AllItems[w].transform.position = new Vector3(theLocator.transform.position.x + (column * 720), theLocator.transform.position.y - (220 * row), 0);
+            row++;
+            if (row == 3) {
+                row = 0;
+                if (column == 1)
+                    column = 0;
                 else
-                    w = 1;
+                    column = 1;
             }
         }
 
@@ -69,10 +69,10 @@ public class PageChanger : MonoBehaviour {
             transform.GetChild(w).gameObject.SetActive(false);
         }
         Debug.Log("0000000000000000000");
-        for (int w2 = 6 + (CurrentPage * 6); w2 < 12 + (CurrentPage * 6); w2++) {
+        for (int w = 6 + (CurrentPage * 6); w < 12 + (CurrentPage * 6); w++) {
             // The last page may hold fewer than six items, so indices past childCount are skipped.
-            if (w2 < this.transform.childCount)
-                transform.GetChild(w2).gameObject.SetActive(true);
+            if (w < this.transform.childCount)
+                transform.GetChild(w).gameObject.SetActive(true);
         }
     }
 }

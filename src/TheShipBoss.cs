@@ -157,10 +157,10 @@ public class TheShipBoss : BossContorl
 
     void FireLaser()
     {
-        GameObject tmp = Instantiate(MyLaser, EyeBlack.transform);
-        tmp.transform.localPosition = Vector3.zero;
-        tmp.GetComponent<SpriteRenderer>().sortingLayerID = 5;
-        tmp.transform.localScale = new Vector3(.5f, .5f, .5f);
+        GameObject laser = Instantiate(MyLaser, EyeBlack.transform);
+        laser.transform.localPosition = Vector3.zero;
+        laser.GetComponent<SpriteRenderer>().sortingLayerID = 5;
+        laser.transform.localScale = new Vector3(.5f, .5f, .5f);
     }
 
     bool lunchMissle()

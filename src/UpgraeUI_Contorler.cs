@@ -323,7 +323,6 @@ public class UpgraeUI_Contorler : MonoBehaviour
             // The temporary recipe is built only to read its HashValue from the selected drops.
             // Name, description and sprite are left empty.
             WeoponRecipy TempHold = new WeoponRecipy("","",selectedDrops.ToArray(),null);//the number of selected drops is forwended to int array this is only for setting up a weapon hash value so no need to save all other stuff
-            int hashMatch = TempHold.HashValue;
             bool IsFound = false;
             for(int i = 0; i < AllRecipies.Count; i++)
             {//range over all recipies
@@ -446,14 +445,14 @@ public class UpgraeUI_Contorler : MonoBehaviour
                 {
                     selectedDrops.Add(OwnDropsPanlScript.DropPictures[i].GetComponent<aDrop>());//add to listdx
 
-                    GameObject tempoo = Instantiate(aDropObjectForCombine, SelectedDropsContianer.transform);// will bw added to
+                    GameObject DropSlot = Instantiate(aDropObjectForCombine, SelectedDropsContianer.transform);// will bw added to
 
 
-                    tempoo.transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = OwnDropsPanlScript.DropPictures[i].GetComponent<SpriteRenderer>().sprite;
-                    tempoo.transform.GetChild(2).GetComponent<TMP_Text>().text = OwnDropsPanlScript.AllItems[i].GetComponent<aDrop>().count.ToString();
+                    DropSlot.transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = OwnDropsPanlScript.DropPictures[i].GetComponent<SpriteRenderer>().sprite;
+                    DropSlot.transform.GetChild(2).GetComponent<TMP_Text>().text = OwnDropsPanlScript.AllItems[i].GetComponent<aDrop>().count.ToString();
                     // Slots sit 353 units apart starting at x 123, so four slots land at 123, 476,
                     // 829 and 1182.
-                    tempoo.transform.localPosition = new Vector3(123 + (SelecCountOnplqyer * 353), -72, 0);
+                    DropSlot.transform.localPosition = new Vector3(123 + (SelecCountOnplqyer * 353), -72, 0);
                     SelecCountOnplqyer += 1;
                     // The count is raised before this test, so the loop stops once four drops are
                     // taken. Any further toggled items are ignored.

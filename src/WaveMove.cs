@@ -17,14 +17,14 @@ public class WaveMove : aBehaviour
 	{
 		// Vertical speed comes from the current x, giving a sine path with period 2π·wavePeriod
 		// (≈ 37.7 units along x for the default 6).
-		Vector3 vector = new Vector3(qDirection.x, waveHight * Mathf.Sin(base.transform.position.x / wavePeriod), 0f);
+		Vector3 direction = new Vector3(qDirection.x, waveHight * Mathf.Sin(base.transform.position.x / wavePeriod), 0f);
 		if (LeftMove)
 		{
-			base.transform.position -= vector * travalSpeed * Time.deltaTime;
+			base.transform.position -= direction * travalSpeed * Time.deltaTime;
 		}
 		else
 		{
-			base.transform.position += vector * travalSpeed * Time.deltaTime;
+			base.transform.position += direction * travalSpeed * Time.deltaTime;
 		}
 	}
 

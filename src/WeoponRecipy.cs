@@ -73,7 +73,7 @@ public class WeoponRecipy : WeaponInfo
     {
         // The hash is taken modulo this constant, so it lies in -538078 to 538078; negative
         // results need an int overflow.
-        int MIN_VALUE = 538079;
+        int HASH_MODULUS = 538079;
         int thePowerOff = 0;
         int theMulpliCantIDs = 0;
         for (int i = 0; i < dropsNeeded.Length; i++)
@@ -87,8 +87,7 @@ public class WeoponRecipy : WeaponInfo
 
        // With sum S and first id f, the hash is (S*(S+1)/2 + S) * (f+1). Example ids 1, 2, 3: S=6,
        // (21+6)*2 = 54. Recipes with the same first id and the same total collide.
-       int HashResalt = ((thePowerOff * (thePowerOff + 1)/2 + theMulpliCantIDs) * (dropsNeeded[0].DropPrefID + 1)) % MIN_VALUE   ; 
-        return HashResalt;
+       return ((thePowerOff * (thePowerOff + 1)/2 + theMulpliCantIDs) * (dropsNeeded[0].DropPrefID + 1)) % HASH_MODULUS;
     }
 
     public int[] getNeedMatsQuntity()

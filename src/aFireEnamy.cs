@@ -50,10 +50,10 @@ public class aFireEnamy : MonoBehaviour
 	{
 		for (int i = 0; i < this.FireGun.Length; i++)
 		{
-			Component component = UnityEngine.Object.Instantiate(this.FireBult, this.FireGun[i].transform.position, this.FireGun[i].transform.rotation);
-			component.GetComponent<BultMove>().travalSpeed = this.BultSpeed;
+			classBult bullet = UnityEngine.Object.Instantiate(this.FireBult, this.FireGun[i].transform.position, this.FireGun[i].transform.rotation);
+			bullet.GetComponent<BultMove>().travalSpeed = this.BultSpeed;
 			// Each bullet is put on layer 3, whatever layer its prefab has.
-			component.gameObject.layer = 3;
+			bullet.gameObject.layer = 3;
 		}
         if (FireSound && FireSoundClip != null && FireMouth != null)
         {
