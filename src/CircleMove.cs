@@ -22,8 +22,8 @@ public class CircleMove : MonoBehaviour
 	private void Update()
 	{
 		// The centre is the starting localPosition, but the result is written as a world position.
-		float x = StartLocaiton.x + Mathf.Cos(currentAngle * 3.1415927f / 180f) * CircleRadious;
-		float y = StartLocaiton.y + Mathf.Sin(currentAngle * 3.1415927f / 180f) * CircleRadious;
+		float x = StartLocaiton.x + Mathf.Cos(currentAngle * Mathf.PI / 180f) * CircleRadious;
+		float y = StartLocaiton.y + Mathf.Sin(currentAngle * Mathf.PI / 180f) * CircleRadious;
         base.transform.position = new Vector3(x, y, StartLocaiton.z);
         // The step is per frame, not per second. Speed 1 adds 0.02 degrees, so a half circle takes
         // 9000 frames.

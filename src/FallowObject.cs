@@ -34,7 +34,7 @@ public class FallowObject : aBehaviour
 			// The vector runs from target to self. The resulting angle points the object's +x away
 			// from the target.
 			Vector3 fromTarget = -target.position + base.transform.position;
-			float z = Mathf.Atan2(fromTarget.y, fromTarget.x) * 57.29578f;
+			float z = Mathf.Atan2(fromTarget.y, fromTarget.x) * Mathf.Rad2Deg;
 			base.transform.rotation = Quaternion.AngleAxis(z, Vector3.forward);
         }
     }

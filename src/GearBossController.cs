@@ -117,12 +117,12 @@ public class GearBossController : BossContorl
                 else
                 {
                     // With exactly 1 point nothing happens; the point waits for the next interval.
-                    if (PointsToSpend > 1)
+                    if (PointsToSpend > FIRE_NORMAL_GEAR)
                     {
                         FireSmallGears(-1);
                         FireSmallGears(-1);
                         FireSmallGears(-1);
-                        PointsToSpend -= 1;
+                        PointsToSpend -= FIRE_NORMAL_GEAR;
                     }
                 }
             }

@@ -32,7 +32,7 @@ public class GunFallow : MonoBehaviour
 			target = player.transform;
 		}
 		Vector3 fromTarget = -this.target.position + this.transform.position;
-		this.angle = Mathf.Atan2(fromTarget.y, fromTarget.x) * 57.29578f;
+		this.angle = Mathf.Atan2(fromTarget.y, fromTarget.x) * Mathf.Rad2Deg;
 		// Outside the limits the gun keeps its last rotation, rather than snapping to a limit.
 		if (this.angle <= this.angleUpperLimit && this.angle >= this.angleLowerLimit)
 		{

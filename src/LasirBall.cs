@@ -130,7 +130,7 @@ public class LasirBall : BossContorl
         }else if (ActionEchiv < 10 && PointsToSpend >= GARD_ON && !GardIsUp && (LowerShildON || UpperShildON))
         {
             GardON();
-            PointsToSpend -= 10;
+            PointsToSpend -= GARD_ON;
             Debug.LogWarning("Action spend: GARD_ON" + PointsToSpend);
         }else if (PointsToSpend >= DEATH_FIRE)
         {
@@ -141,7 +141,7 @@ public class LasirBall : BossContorl
             PointsToSpend -= BIG_LASER_FIRE;
             BigLaserFire();
             Debug.LogWarning("Action spend: BIG LASER" + PointsToSpend);
-        }else if (PointsToSpend > 6)
+        }else if (PointsToSpend > LINE_FIRE)
         {
             // Range 1..9 exclusive of 10, so values 8 and 9 give about a 2 in 9 chance of saving
             // instead of firing.
@@ -153,7 +153,7 @@ public class LasirBall : BossContorl
             else
             {
                 FireLine();
-                PointsToSpend -= 6;
+                PointsToSpend -= LINE_FIRE;
                 Debug.LogWarning("Action spend: LINE FIRE" + PointsToSpend);
             }
         }else

@@ -78,7 +78,7 @@ using UnityEngine;
 		{
 			RandomSponingPoint(false);
 			// One random y is drawn per call, so the whole green line shares a spawn point.
-			createLineOfEnamy(QID, Count, GREEN_GEAR, new Vector3(120, yRnadLoc), false, togather);
+			createLineOfEnamy(QID, Count, GREEN_GEAR, new Vector3(X_LOCATION_OUTSIDE_SCREEN, yRnadLoc), false, togather);
 		}
 		void RedGears(int QID = 1, bool togather = false, int Count = 10)
 		{

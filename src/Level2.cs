@@ -148,6 +148,6 @@ public class Level2 : LevelContorl {
     {
         // Rerolled first so yRnadLoc holds a new height for this line.
         RandomSponingPoint();
-        createLineOfEnamy(QID, Count, BLUE_FALCON, new Vector3(120,yRnadLoc), false, togather, false);
+        createLineOfEnamy(QID, Count, BLUE_FALCON, new Vector3(X_LOCATION_OUTSIDE_SCREEN,yRnadLoc), false, togather, false);
     }
 }

@@ -345,7 +345,7 @@ public class unSpownEnamy
 					RandomSponingPoint(GroundPlacing);
 					// Random-location enemies always start at x = 120, off the right side of the
 					// screen; a fresh y is drawn for each.
-					MyQueEnamy.Enqueue(new unSpownEnamy(EnamySpritsList[enamyTypeID], new Vector3(120f, yRnadLoc, 0f), (Togather)));
+					MyQueEnamy.Enqueue(new unSpownEnamy(EnamySpritsList[enamyTypeID], new Vector3(X_LOCATION_OUTSIDE_SCREEN, yRnadLoc, 0f), (Togather)));
 				}
 				else
 				{

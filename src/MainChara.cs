@@ -345,8 +345,8 @@ public class MainChara : MonoBehaviour
         if (h == 1)
         {
             Chara.GetComponent<Animator>().enabled = true;
-            Chara.GetComponent<Animator>().SetInteger("Direction", 2);
-            Robo.GetComponent<Animator>().SetInteger("Direction", 2);
+            Chara.GetComponent<Animator>().SetInteger("Direction", ForWORD);
+            Robo.GetComponent<Animator>().SetInteger("Direction", ForWORD);
 
             FootEffectLocator.transform.localPosition = new Vector3(-4.7f, -13, 0);
             if (EnviromentEffect)
@@ -358,8 +358,8 @@ public class MainChara : MonoBehaviour
             if (h == -1)
         {
             Chara.GetComponent<Animator>().enabled = true;
-            Chara.GetComponent<Animator>().SetInteger("Direction", 4);
-            Robo.GetComponent<Animator>().SetInteger("Direction", 4);
+            Chara.GetComponent<Animator>().SetInteger("Direction", BackWORD);
+            Robo.GetComponent<Animator>().SetInteger("Direction", BackWORD);
             FootEffectLocator.transform.localPosition = new Vector3(8.2f, -13, 0);
             if (EnviromentEffect)
             {
@@ -369,19 +369,19 @@ public class MainChara : MonoBehaviour
         else
         {
             Chara.GetComponent<Animator>().enabled = true;
-            Chara.GetComponent<Animator>().SetInteger("Direction", 0);
-            Robo.GetComponent<Animator>().SetInteger("Direction", 0);
+            Chara.GetComponent<Animator>().SetInteger("Direction", StopWORD);
+            Robo.GetComponent<Animator>().SetInteger("Direction", StopWORD);
 
         }
 
         if ( v == 1)
         {
-            Robo.GetComponent<Animator>().SetInteger("Direction", 1);
+            Robo.GetComponent<Animator>().SetInteger("Direction", UpWORD);
         }
 
         if (v == -1)
         {
-            Robo.GetComponent<Animator>().SetInteger("Direction", 3);
+            Robo.GetComponent<Animator>().SetInteger("Direction", DownWORD);
         }
 
 
@@ -460,7 +460,7 @@ public class MainChara : MonoBehaviour
 
 
         }
-        if (ContorlType == 1 )
+        if (ContorlType == JOYSTICK )
         {
             AxiesName = AxiesName + "1";
         }

@@ -48,7 +48,7 @@ public class WeponActivetionTime : MonoBehaviour
 
             // Type 2 has no timer; the clock shows the shield's remaining HP instead, and the slot
             // is never released here.
-            if(CurrentBunsWeopnObject.Type == 2)
+            if(CurrentBunsWeopnObject.Type == BunsWeapon.SHIELD_ON)
             {
                 MainChara ThePlayer = PlayerHandler.GetComponent<MainChara>();
                 float partsPersentage = (float)ThePlayer.ShildHitPoints / ThePlayer.ShildMaxHP;

@@ -140,6 +140,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = 3.1415927f;
         public const float Rad2Deg = 57.29578f;
         public const float Deg2Rad = 0.017453292f;
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
