@@ -58,9 +58,9 @@ public class unSpownEnamy
 		public int HardnessLevel = 1;
 
 //Queue of missions
-	protected Queue<unSpownEnamy> EnamyToBePlaceStack1 = new Queue<unSpownEnamy>();
-	protected Queue<unSpownEnamy> EnamyToBePlaceStack2 = new Queue<unSpownEnamy>();
-	protected Queue<unSpownEnamy> EnamyToBePlaceStack3 = new Queue<unSpownEnamy>();
+	protected Queue<unSpownEnamy> EnamyToBePlaceQueue1 = new Queue<unSpownEnamy>();
+	protected Queue<unSpownEnamy> EnamyToBePlaceQueue2 = new Queue<unSpownEnamy>();
+	protected Queue<unSpownEnamy> EnamyToBePlaceQueue3 = new Queue<unSpownEnamy>();
 
 
 
@@ -303,7 +303,7 @@ public class unSpownEnamy
 				{
 					WaitingCountQ[QueID - 1] = TmpEnamy.WaitingForPeriod;
 				}
-			}else if(EnamyToBePlaceStack1.Count == 0 && EnamyToBePlaceStack2.Count == 0 && EnamyToBePlaceStack3.Count == 0 && !BossSpowned){
+			}else if(EnamyToBePlaceQueue1.Count == 0 && EnamyToBePlaceQueue2.Count == 0 && EnamyToBePlaceQueue3.Count == 0 && !BossSpowned){
 				GameObject Boss = Instantiate(LevelBoss);
 				GetComponent<AudioSource>().clip = BossBGM;
 				GetComponent<AudioSource>().Play();
@@ -373,12 +373,12 @@ public class unSpownEnamy
 		{
 			switch (QueID)
 			{
-				case 1: { return ref EnamyToBePlaceStack1; }
-				case 2: { return ref EnamyToBePlaceStack2; }
-				case 3: { return ref EnamyToBePlaceStack3; }
+				case 1: { return ref EnamyToBePlaceQueue1; }
+				case 2: { return ref EnamyToBePlaceQueue2; }
+				case 3: { return ref EnamyToBePlaceQueue3; }
 			}
 
-			return ref EnamyToBePlaceStack1;
+			return ref EnamyToBePlaceQueue1;
 		}
 
 		public void PlaySFX_Sound(AudioClip SFX_Clip){
