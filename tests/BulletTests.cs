@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J14: every bullet type as written.</summary>
+/// <summary>Every bullet type as written.</summary>
 public class BulletTests : LevelTest
 {
     [Theory]

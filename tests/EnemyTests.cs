@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J15 enemies and J17 the gear boss.</summary>
+/// <summary>Enemies and the gear boss.</summary>
 public class EnemyTests : LevelTest
 {
     GameObject Gear(int index, float x, float y) => Spawn(LevelCtl.EnamySpritsList[index], x, y);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Level2 and Level3: J11 waves and boss, J15 movers, J16 special enemies, J17 bosses, J20 arcade, J25 water.</summary>
+/// <summary>Level2 and Level3: waves and boss, movers, special enemies, bosses, arcade, water.</summary>
 public class Level23Tests : LevelTest
 {
     GameObject Enemy(int index, float x, float y) => Spawn(LevelCtl.EnamySpritsList[index], x, y);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J10 tutorial, J11 waves and boss, J20 stage completed.</summary>
+/// <summary>Tutorial, waves and boss, stage completed.</summary>
 public class LevelFlowTests : LevelTest
 {
     [Fact]

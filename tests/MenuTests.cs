@@ -3,7 +3,7 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1-J7: the main menu, its settings panel and the loading panel.</summary>
+/// <summary>The main menu, its settings panel and the loading panel.</summary>
 public class MenuTests : HostTest
 {
     [Fact]

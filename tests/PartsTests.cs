@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The parts no scene calls (J32, J33).</summary>
+/// <summary>The parts no scene calls.</summary>
 public class PartsTests : EngineTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J21 attack selector, J22 defensive selector and power-ups, J23 drops and tongue, J24 sidekick and front shield.</summary>
+/// <summary>Attack selector, defensive selector and power-ups, drops and tongue, sidekick and front shield.</summary>
 public class PickupTests : LevelTest
 {
     GameObject Selector(string name, float x, float y) => Spawn(name == "attack" ? LevelCtl.AttackWeaponSelector : LevelCtl.TheBunusWeopnSelection, x, y);

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J12 move and aim, J13 fire, J18 damage and game over, J19 pause, J26 two players.</summary>
+/// <summary>Move and aim, fire, damage and game over, pause, two players.</summary>
 public class PlayerTests : LevelTest
 {
     [Fact]

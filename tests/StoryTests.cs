@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J8 the story dialogue and J9 the credits.</summary>
+/// <summary>The story dialogue and the credits.</summary>
 public class StoryTests : HostTest
 {
     [Fact]

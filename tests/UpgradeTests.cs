@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J27-J31: the Upgrade scene.</summary>
+/// <summary>The Upgrade scene.</summary>
 public class UpgradeTests : LevelTest
 {
     void Upgrade(params (string key, object value)[] prefs)
